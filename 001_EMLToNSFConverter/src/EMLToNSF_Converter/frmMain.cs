@@ -1,0 +1,631 @@
+using EMLToNSF_Converter;
+using Microsoft.Win32;
+using PrinoVex.Gadgets;
+using PrinoVex.UIFramework;
+using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace EMLToNSF_Converter
+{
+    public partial class frmMain : Form
+    {
+        private System.ComponentModel.IContainer components;
+        internal MenuStrip mainMenu;
+        private ToolStripMenuItem fileMenuItem;
+        private ToolStripMenuItem helpMenuItem;
+        private TableLayoutPanel mainTableLayoutPanel;
+        private Panel toolBarPanel;
+        internal ToolStrip toolBar;
+        private ToolStripButton homeButton;
+        private ToolStripSeparator toolStripSeparator1;
+        private ToolStripButton openButton;
+        private ToolStripSeparator toolStripSeparator2;
+        private ToolStripButton supportButton;
+        private ToolStripSeparator toolStripSeparator3;
+        private ToolStripButton buyButton;
+        private ToolStripSeparator toolStripSeparator4;
+        private ToolStripButton helpButton;
+        private ToolStripSeparator toolStripSeparator5;
+        private ToolStripButton exitButton;
+        public Panel MainPanel;
+        private ToolStripMenuItem openMenuItem;
+        private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem supportMenuItem;
+        private ToolStripMenuItem helpContentsMenuItem;
+        private ToolStripMenuItem buyOnlineMenuItem;
+        private ToolStripMenuItem aboutMenuItem;
+        private ToolStripMenuItem productPageMenuItem;
+        private ToolStripMenuItem prerequisitesMenuItem;
+        private ToolStripMenuItem registerMenuItem;
+        private WelCome welcomeControl;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        public frmMain()
+        {
+            components = null;
+            welcomeControl = null;
+            try
+            {
+                string environmentVariable;
+                // This marker file records that COM registration has already been done. While it
+                // exists, all Notes path detection and registration is skipped on later starts.
+                string str = System.Windows.Forms.Application.StartupPath + "\\LNPrerequisite.txt";
+                FileInfo fileInfo = new FileInfo(str);
+                
+                ErrorLogger.f.UjUQeVgDm();
+                // Machine details are logged in their own try block so that a failure here does
+                // not stop the Notes setup that follows.
+                try
+                {
+                    environmentVariable = System.Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE");
+                    ErrorLogger.f.bajUKybu1("MACHINE INFORMATION");
+                    ErrorLogger.f.bajUKybu1("OS VERSION" + System.Environment.OSVersion);
+                    if (!string.IsNullOrEmpty(environmentVariable))
+                    {
+                        // IndexOf must be greater than zero. For example, "AMD64" gives 3 and
+                        // counts as 64-bit, while "x86" gives -1 and counts as 32-bit.
+                        if (environmentVariable.IndexOf("64") > 0)
+                        {
+                            ErrorLogger.f.bajUKybu1("Windows operating system 64bit \n");
+                        }
+                        else
+                        {
+                            ErrorLogger.f.bajUKybu1("Windows operating system 32bit \n");
+                        }
+                    }
+                }
+                catch (System.Exception ex)
+                {
+                    System.Exception exception = ex;
+                    ErrorLogger.f.bajUKybu1(exception.Message ?? "");
+                }
+                if (!fileInfo.Exists)
+                {
+                    // IsFirstRun must exist in appSettings. A missing key makes ToUpper throw, and
+                    // the outer catch then skips detection and registration for this start.
+                    string upper = ConfigurationManager.AppSettings["IsFirstRun"].ToUpper();
+                    if (upper.ToUpper() == "TRUE".ToUpper())
+                    {
+                        // The Notes installer folder is read from the current user's registry
+                        // hive. When it is absent, the user is asked for the folder instead.
+                        object obj = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Lotus\\Notes\\Installer", "PROGDIR", null);
+                        if (obj != null)
+                        {
+                            Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                            configuration.AppSettings.Settings["LotusNotesPath"].Value = obj.ToString();
+                            configuration.AppSettings.Settings["IsFirstRun"].Value = "false";
+                            // Only modified settings are written back, and IsFirstRun is set to
+                            // false so neither the registry lookup nor the dialog repeats.
+                            configuration.Save(ConfigurationSaveMode.Modified);
+                            // The cached appSettings section is refreshed so that the read of
+                            // LotusNotesPath below sees the value just saved, not the one loaded
+                            // at startup.
+                            ConfigurationManager.RefreshSection("appSettings");
+                        }
+                        else
+                        {
+                            LotusNotesPath lotusNotesPath = new LotusNotesPath();
+                            lotusNotesPath.ShowDialog();
+                            Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                            // Whatever is in the dialog's text box is saved, even if the dialog
+                            // was cancelled. An empty value leaves registration skipped below.
+                            configuration.AppSettings.Settings["LotusNotesPath"].Value = lotusNotesPath.LotusNotesPathTextBox.Text;
+                            configuration.AppSettings.Settings["IsFirstRun"].Value = "false";
+                            configuration.Save(ConfigurationSaveMode.Modified);
+                            ConfigurationManager.RefreshSection("appSettings");
+                        }
+                    }
+                    string path = ConfigurationManager.AppSettings["LotusNotesPath"].ToString();
+                    if (!string.IsNullOrEmpty(path))
+                    {
+                        this.RegisterLotusCom(path);
+                        // The marker is created only after a non-empty path was found and
+                        // registration was attempted, even if registration itself returned false.
+                        // A run with an empty path creates no marker and retries on the next
+                        // start.
+                        fileInfo.Create();
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("frmMain::", "frmmain()", exception);
+            }
+            // The splash and the prerequisite check run before InitializeComponent, so any
+            // prerequisite alerts appear before the main form's controls exist.
+            this.ShowSplash();
+            this.InitializeComponent();
+            if (Util.IsFullVersion())
+            {
+                this.Text = AppResources.AppStrings.anVFyf2aY + " " + AppResources.AppStrings.q6YYWjInp + " - Full Version";
+            }
+            else
+            {
+                this.Text = AppResources.AppStrings.anVFyf2aY + " " + AppResources.AppStrings.q6YYWjInp + " - Demo Version";
+                // In the demo edition the purchase entries are switched on here. FrmMain_Load
+                // switches them off again for the full edition.
+                this.buyButton.Enabled = true;
+                this.buyOnlineMenuItem.Enabled = true;
+            }
+        }
+
+        private void ShowSplash()
+        {
+            try
+            {
+                Spash spash = new Spash();
+                spash.Show();
+                spash.Opacity = 1.0;
+                spash.Update();
+                // The UI thread sleeps for a fixed 3000 ms, so the splash is painted once by
+                // Update and then receives no further messages until it closes.
+                Thread.Sleep(3000);
+                spash.Close();
+                this.CheckPrerequisites(true);
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("frmoutlookToMbox", "FormMain_load", exception);
+            }
+        }
+        private void CheckPrerequisites(bool onStartup)
+        {
+            try
+            {
+                Util.CheckPrerequisite(new Requisite()
+                {
+                    AccessToFileSystem = true,
+                    LotusNotes = true,
+                    NLSXBE = true
+                }, onStartup);
+               // DoEvents lets pending paint messages be processed after the prerequisite dialogs
+               // close, before startup continues.
+               System.Windows.Forms. Application.DoEvents();
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "checkPrerequisite", exception);
+            }
+        }
+
+        private void FrmMain_Load(object sender, System.EventArgs e)
+        {
+            bool isFullVersion;
+            // Demo users see this alert on every load, before the welcome screen is shown.
+            if (!Util.IsFullVersion())
+                Util.ShowAlert(AppResources.AppStrings.bajUKybu1, AppResources.AppStrings.qcYlmXgvG);
+            isFullVersion = Util.IsFullVersion();
+            if (isFullVersion)
+            {
+                try
+                {
+                    buyButton.Enabled = false;
+                    buyOnlineMenuItem.Enabled = false;
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+            ShowWelcome(sender, e);
+        }
+
+        private void ShowWelcome(object sender, System.EventArgs e)
+        {
+            try
+            {
+                // A single welcome control is created for the lifetime of the form.
+                // HomeButton_Click re-adds this same instance, so its link handlers are attached
+                // only once.
+                welcomeControl = new WelCome();
+                welcomeControl.FirstLink = AppResources.AppStrings.aCmdwjrbY;
+                welcomeControl.FirstLinkText = "Convert EML(s) to Lotus Notes(.NSF) file.";
+                welcomeControl.SecondLinkText = "Read about EML to NSF Converter and its usage.";
+                welcomeControl.Dock = DockStyle.Fill;
+                welcomeControl.SendProductLinkEvent += new WelCome.SendEventHandler(this.WelcomeControl_SendProductLinkEvent);
+                welcomeControl.SendHelpLinkEvent += new WelCome.SendEventHandler(this.WelcomeControl_SendHelpLinkEvent);
+                MainPanel.Controls.Add(welcomeControl);
+                // Home is disabled while the welcome screen is showing. ShowProgressDetails and
+                // HomeButton_Click switch it back and forth.
+                homeButton.Enabled = false;
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_support_Click", exception);
+            }
+        }
+
+        private void ShowProgressDetails()
+        {
+            // A new progress control is created on every open. The earlier one is removed from the
+            // panel by Clear but is not disposed here.
+            ProgressDetailsUserControl detailsUserControl = new ProgressDetailsUserControl(this);
+            homeButton.Enabled = true;
+            openMenuItem.Enabled = false;
+            // Clearing the panel also detaches the welcome control. HomeButton_Click relies on its
+            // field to put it back.
+            MainPanel.Controls.Clear();
+            MainPanel.Controls.Add(detailsUserControl);
+            openButton.Enabled = false;
+        }
+
+        private void WelcomeControl_SendProductLinkEvent(object sender, LinkEventArgs e)
+        {
+            try
+            {
+                ShowProgressDetails();
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain", "WelCome_SendProductLinkEvent", exception);
+            }
+        }
+
+        private void WelcomeControl_SendHelpLinkEvent(object sender, LinkEventArgs e)
+        {
+            try
+            {
+                ShowHelp();
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("ObjWelCome_SendHelpLinkEvent", "FrmMain_Load", exception);
+            }
+        }
+
+        private void ShowHelp()
+        {
+            try
+            {
+                // The help file is resolved relative to the current working directory, not to the
+                // startup folder.
+                Help.ShowHelp((Control)this, "Help.pdf");
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("ObjWelCome_SendHelpLinkEvent", "showHelp", exception);
+            }
+        }
+
+        private void SupportButton_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                // Internet Explorer is started by name, so this link opens only where IExplore.exe
+                // can be found on the path.
+                Process.Start("IExplore.exe", "http://messenger.providesupport.com/messenger/example-support.html");
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_support_Click", exception);
+            }
+        }
+
+        private void SupportMenuItem_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Process.Start("IExplore.exe", "http://messenger.providesupport.com/messenger/example-support.html");
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "supportToolStripMenuItem_Click", exception);
+            }
+        }
+
+        private void ExitMenuItem_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Close();
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "exitToolStripMenuItem_Click", exception);
+            }
+        }
+
+        private void OpenMenuItem_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                ShowProgressDetails();
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "exitToolStripMenuItem_Click", exception);
+            }
+        }
+
+        private void FrmMain_FormClosed(object sender, FormClosedEventArgs e)
+        {
+        }
+
+        private void AboutMenuItem_Click(object sender, System.EventArgs e)
+        {
+            // This call is not wrapped in a try block, unlike the other menu handlers, so any
+            // exception it raises is not logged here.
+            Util.ShowAboutUs(AppResources.AppStrings.DC6yhRET2, AppResources.AppStrings.Zguqke5W8, "www.vendor.example");
+        }
+
+        private void BuyOnlineMenuItem_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Process.Start("IExplore.exe", "http://www.vendor.example/eml-to-nsf-converter/order-now.html");
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
+            }
+        }
+
+        private void ProductPageMenuItem_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Process.Start("IExplore.exe", "http://www.vendor.example/eml-to-nsf-converter");
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
+            }
+        }
+
+        private void HelpContentsMenuItem_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Help.ShowHelp((Control)this, "Help.pdf", HelpNavigator.Index);
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "contentsToolStripMenuItem_Click", exception);
+            }
+        }
+
+        private void BuyButton_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Process.Start("IExplore.exe", "http://www.vendor.example/eml-to-nsf-converter/order-now.html");
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_buy_Click", exception);
+            }
+        }
+
+        private void HelpButton_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Help.ShowHelp((Control)this, "Help.pdf", HelpNavigator.Index);
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_help_Click", exception);
+            }
+        }
+
+        private void ExitButton_Click(object sender, System.EventArgs e)
+        {
+            Close();
+        }
+
+        private void HomeButton_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                openButton.Enabled = true;
+                homeButton.Enabled = false;
+                // The welcome control is re-added, not recreated, so the text and handlers set in
+                // ShowWelcome are kept.
+                MainPanel.Controls.Clear();
+                MainPanel.Controls.Add(welcomeControl);
+                openMenuItem.Enabled = true;
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("MainForm", "doSplash", exception);
+            }
+        }
+
+        private void OpenButton_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                ShowProgressDetails();
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("MainForm", " mnu_open_Click", exception);
+            }
+        }
+
+        private void MainPanel_Paint(object sender, PaintEventArgs e)
+        {
+        }
+
+        private void FrmMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            try
+            {
+                bool confirm;
+                // The close confirmation and the process kill happen only when the Outlook check
+                // returns true. Otherwise the form closes without asking.
+                confirm = Util.IsOutlookInstalled();
+                if (confirm)
+                {
+                    // The prompt text comes from the CANCEL_PREV app setting. Answering No cancels
+                    // the close and leaves the form open.
+                    confirm = Util.ShowAlert(AppResources.AppStrings.bajUKybu1, ConfigurationManager.AppSettings["CANCEL_PREV"], Choice.YESNO) == DialogResult.No;
+                    if (confirm)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+                    // The process is found by this assembly's own name, so the running application
+                    // itself is among the processes matched.
+                    string name = Assembly.GetExecutingAssembly().GetName().Name;
+                    Util.FindAndKillProcess(name);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("MainForm", "doSplash", exception);
+            }
+        }
+
+        private void PrerequisitesMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.CheckPrerequisites(false);
+        }
+
+        private void RegisterMenuItem_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                string upper = ConfigurationManager.AppSettings["IsFirstRun"].ToUpper();
+                // Only on a first run is the user asked for the Notes folder. The choice made in
+                // the dialog is not saved to configuration here, so the path below is read from
+                // whatever is already stored.
+                if (upper.ToUpper() == "TRUE".ToUpper())
+                {
+                    LotusNotesPath lotusNotesPath = new LotusNotesPath();
+                    lotusNotesPath.ShowDialog();
+                }
+                string path = ConfigurationManager.AppSettings["LotusNotesPath"].ToString();
+                // The success alert is shown only when a path is configured and regsvr32 ran to
+                // completion.
+                if (!string.IsNullOrEmpty(path) && this.RegisterLotusCom(path))
+                {
+                    Util.ShowAlert(AppResources.AppStrings.bajUKybu1, "Lotus COM registered successfully.", Choice.OK);
+                    System.Windows.Forms.Application.DoEvents();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("frmMain::", "registerToolStripMenuItem_Click()", exception);
+            }
+        }
+
+        private bool RegisterLotusCom(string lotusNotesPath)
+        {
+            try
+            {
+                ErrorLogger.f.bajUKybu1("------------- Copying the DLL ------------------------- ");
+                string str1 = lotusNotesPath;
+                string startupPath = System.Windows.Forms.Application.StartupPath;
+                ErrorLogger.f.bajUKybu1("App Path1::" + startupPath);
+                ErrorLogger.f.bajUKybu1("Root Path1::" + str1.ToString());
+                // Each support file is copied only if it ships beside the executable. Copies
+                // overwrite existing files, so running this again refreshes them.
+                if (System.IO.File.Exists(System.IO.Path.Combine(startupPath, "ChilkatRelDll.lib")))
+                    System.IO.File.Copy(System.IO.Path.Combine(startupPath, "ChilkatRelDll.lib"), System.IO.Path.Combine(str1.ToString(), "ChilkatRelDll.lib"), true);
+                ErrorLogger.f.bajUKybu1("App Path2::" + startupPath.ToString());
+                ErrorLogger.f.bajUKybu1("Root Path2::" + str1.ToString());
+                if (File.Exists(System.IO.Path.Combine(startupPath, "CkBaseRelDll.lib")))
+                    File.Copy(System.IO.Path.Combine(startupPath, "CkBaseRelDll.lib"), System.IO.Path.Combine(str1.ToString(), "CkBaseRelDll.lib"), true);
+                ErrorLogger.f.bajUKybu1("App Path2::" + startupPath.ToString());
+                ErrorLogger.f.bajUKybu1("Root Path2::" + str1.ToString());
+                if (System.IO.File.Exists(System.IO.Path.Combine(startupPath, "lcppn.dll")))
+                    System.IO.File.Copy(System.IO.Path.Combine(startupPath, "lcppn.dll"), System.IO.Path.Combine(str1.ToString(), "lcppn.dll"), true);
+                // A failed copy of the writer DLL is caught here on its own, so registration is
+                // still attempted against whatever copy is already in the Notes folder.
+                try
+                {
+                    if (System.IO.File.Exists(System.IO.Path.Combine(startupPath.ToString(), "PrinoVexLNWriter.dll")))
+                        System.IO.File.Copy(System.IO.Path.Combine(startupPath, "PrinoVexLNWriter.dll"), System.IO.Path.Combine(str1.ToString(), "PrinoVexLNWriter.dll"), true);
+                    ErrorLogger.f.bajUKybu1("App Path::" + startupPath.ToString());
+                    ErrorLogger.f.bajUKybu1("Root Path::" + str1.ToString());
+                }
+                catch (System.Exception ex)
+                {
+                    System.Exception exception = ex;
+                    ErrorLogger.f.anVFyf2aY("MainForm Class ::", " RegisterLNCOM() :: ", exception);
+                }
+                ErrorLogger.f.bajUKybu1("LN Path::" + str1.ToString());
+                // The writer is registered from the Notes folder, not from the application folder.
+                // The copy steps above must run first so the file exists there and is registered
+                // next to the Notes libraries.
+                bool lotusCom = this.RegisterComDll(System.IO.Path.Combine(str1.ToString(), "PrinoVexLNWriter.dll"));
+                if (lotusCom)
+                    return true;
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("MainForm Class ::", "RegisterLNCOM() :: ", exception);
+                return false;
+            }
+            return false;
+        }
+
+        private bool RegisterComDll(string dllPath)
+        {
+            try
+            {
+                // A rooted dllPath is returned unchanged by Path.Combine, so the full path built
+                // by RegisterLotusCom is used as is. Only a relative name would resolve against
+                // the startup folder.
+                string str1 = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, dllPath);
+                ErrorLogger.f.bajUKybu1("Dll Name::" + dllPath.ToString());
+                // regsvr32 runs with /s, so it shows no dialogs. The path is quoted so that
+                // install folders containing spaces reach it as one argument.
+                string str2 = "/s \"" + str1 + "\"";
+                Process process = new Process();
+                process.StartInfo.FileName = "regsvr32.exe";
+                process.StartInfo.Arguments = str2;
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.CreateNoWindow = true;
+                process.StartInfo.RedirectStandardOutput = true;
+                process.Start();
+                // This blocks the UI thread until regsvr32 exits. The exit code is not read, so
+                // true means only that the process started and ended, not that registration
+                // worked.
+                process.WaitForExit();
+                process.Close();
+                return true;
+            }
+            catch (System.Exception ex)
+            {
+                System.Exception exception = ex;
+                ErrorLogger.f.anVFyf2aY("frmMain::", "RegisterCOMdll()", exception);
+                return false;
+            }
+        }
+    }
+}

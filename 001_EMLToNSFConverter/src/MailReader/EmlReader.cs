@@ -1,0 +1,279 @@
+using System;
+using System.IO;
+using System.Collections;
+using System.Windows.Forms;
+using Entity;
+using System.Runtime.CompilerServices;
+
+namespace MailReader
+{
+    internal class EmlReader
+    {
+        string logFileName;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EmlReader(string txtFileName)
+        {
+            logFileName = null;
+            logFileName = txtFileName.Substring(txtFileName.LastIndexOf("\\") + 1);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EmlReader()
+        {
+            logFileName = null;
+        }
+        
+        #region Get Converted Mail Date
+        /// <summary>
+        /// Get Converted Mail Date
+        /// </summary>
+        /// <param name="path">strig value of path</param>
+        /// <returns>String value of converted mail date</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public String ParseEmlDate(String path)
+        {
+            String mailDate = null;
+            try
+            {
+                CHILKATMAILLib2.ChilkatEmail2 mail = null;
+                mail = new CHILKATMAILLib2.ChilkatEmail2Class();
+                mail.LoadEml(path);
+                mailDate = mail.LocalDate.ToString();
+            }
+            catch (Exception ex)
+            {
+            }
+            return mailDate;
+        }        
+        #endregion
+
+        #region Read eml
+        /// <summary>
+        /// Reads an eml file and store the mail properties and attachments in a list
+        /// </summary>
+        /// <param name="strEmlfile">the eml file path</param>
+        /// <returns>Value object of mail which holds properties and attachments</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Mail ReadMail(String strEmlfile, string strMsgName, bool blnFolder)
+        {
+            CHILKATMAILLib2.ChilkatEmail2 m = null;
+            string attachPath = null;
+            ArrayList dirfiles = null;
+
+            //Create mail object
+            Mail objMail = new Mail();
+            try
+            {
+                ErrorLogger.classShared.Log("processing eml-----" + strEmlfile);
+                
+                attachPath = Application.StartupPath.ToString() + "\\Temp";
+                if (!Directory.Exists(attachPath))
+                {
+                    try
+                    {
+                        Directory.CreateDirectory(attachPath);
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    }
+                }
+                m = new CHILKATMAILLib2.ChilkatEmail2Class();
+
+                // Load eml file
+                m.LoadEml(strEmlfile);
+
+                #region To,CC,BCC,FromAddress,LocalDate,Subject,RecievedByName,SentOn
+                int iTocnt = m.NumTo;
+                for (int i = 0; i < iTocnt; i++)
+                {
+                    try
+                    {
+                        objMail.strTo = objMail.strTo + m.GetTo(i) + ";";
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    }
+                }
+
+                int iCCcnt = m.NumCC;
+                for (int i = 0; i < iCCcnt; i++)
+                {
+                    try
+                    {
+                        objMail.strCC = objMail.strCC + m.GetCC(i) + ";";
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    }
+                }
+
+                int iBCCcnt = m.NumBcc;
+                for (int i = 0; i < iBCCcnt; i++)
+                {
+                    try
+                    {
+                        objMail.strBCC = objMail.strBCC + m.GetBcc(i) + ";";
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    }
+                }
+
+                //Get property FromAddress
+                try
+                {
+                    objMail.strFromAddress = m.fromName + "<" + m.FromAddress + ">";
+                }
+                catch (Exception ex)
+                {
+                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                }
+                //Get property LocalDate
+                try
+                {
+                    objMail.dtRecievedTime = m.LocalDate;
+                }
+                catch (Exception ex)
+                {
+                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.classShared.Log("set local date");
+                }
+                try
+                {
+                    //Get Property Subject
+                    objMail.strSubject = m.subject;
+                    ErrorLogger.classShared.Log("Subject" + objMail.strSubject);
+                }
+                catch (Exception ex)
+                {
+                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.classShared.Log("Subject");
+                }
+                try
+                {
+                    //Get Property RecievedByName
+                    objMail.strRecievedByName = m.fromName;
+                }
+                catch (Exception ex)
+                {
+                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.classShared.Log("Recived by name");
+                }
+                try
+                {
+                    //Get Property SentOn
+                    objMail.dtSentOn = m.LocalDate;
+                }
+                catch (Exception ex)
+                {
+                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                }
+                #endregion
+
+                //Save Attachments
+                int p_SaveAttach = m.SaveAllAttachments(attachPath);
+
+
+                //Save Inline Attachments
+                for (int i = 0; i <= (m.NumRelatedItems - 1); i++)
+                {
+                    string path = m.GetRelatedFilename(i);
+                    string newString = null;
+                    string newDocpath = attachPath;
+                    if (System.IO.File.Exists(attachPath + "\\" + path))
+                    {
+                        int intFileCounter = 1;
+                        string orgfilepath = attachPath + "\\" + path;
+                        string strFileName = System.IO.Path.GetFileNameWithoutExtension(orgfilepath);
+                        while (System.IO.File.Exists(newDocpath))
+                        {
+                            try
+                            {
+                                newString = null;
+                                newDocpath = null;
+                                newString = strFileName + "(" + intFileCounter + ")" + System.IO.Path.GetExtension(orgfilepath);
+                                newDocpath = System.IO.Path.Combine(attachPath, newString);
+                                intFileCounter++;
+                            }
+                            catch (Exception ex)
+                            {
+                                ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl inner", ex);
+                            }
+                        }
+                    }
+                    int iFlag = m.SaveRelatedItem(i, newDocpath);
+                }
+
+                //Save attachments as array
+                string[] files = System.IO.Directory.GetFiles(attachPath, "*.*", System.IO.SearchOption.AllDirectories);
+                dirfiles = new ArrayList();
+                for (int i = 0; i < files.Length; i++)
+                {
+                    try
+                    {
+                        dirfiles.Add(files[i]);
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    }
+                }
+                objMail.obj_arrAttachmentPath = dirfiles;
+
+                //Get Email body
+                try
+                {
+                    if (m.HasHtmlBody() == 1)
+                    {
+                        if (m.GetPlainTextBody() == null)
+                        {
+                            try
+                            {
+                                HtmlToText c = new HtmlToText();
+                                objMail.strBody = c.RemoveFormDataImage(m.GetHtmlBody());
+                            }
+                            catch (Exception ex)
+                            {
+                                ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                            }
+                        }
+                        else
+                        {
+                            objMail.strBody = m.GetPlainTextBody();
+                        }
+                    }
+                    else
+                    {
+                        objMail.strBody = m.Body;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    ErrorLogger.classShared.ErrorLog("MailProperty", "Reademl", ex);
+                }
+
+                if (blnFolder)
+                {
+                    objMail.strFolderName = strMsgName;
+                }
+                else
+                {
+                    string folderstr = strMsgName.Substring(strMsgName.IndexOf(@"\" + logFileName));
+                    objMail.strFolderName = folderstr.Trim('\\');
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+            }
+
+            return objMail;
+        }
+        #endregion
+    }
+}
