@@ -20,6 +20,7 @@ namespace AppResources
         public static string AssemblyVersion;
         public static string VersionSuffix;
         public static string DemoNotice;
+        public static string InformationCaption;
 
         static AppStrings()
         {
@@ -30,6 +31,7 @@ namespace AppResources
             Title = "PrinoVex EML to NSF Converter";
             AssemblyVersion = "v2.0.0.0";
             VersionSuffix = "-v2.0";
+            InformationCaption = "Information";
             DemoNotice = "This is Demo Version of PrinoVex EML to NSF Converter. It allows to migrate only 50 emails.";
         }
     }

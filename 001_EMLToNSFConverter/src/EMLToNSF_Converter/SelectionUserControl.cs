@@ -83,7 +83,7 @@ namespace EMLToNSF_Converter
             }
             catch (Exception ex)
             {
-                ErrorLog.WriteError("ExtractUserControl", "btnAddPST_Click", ex);
+                ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "btnAddPST_Click", ex);
             }
         }
         /// <summary>
@@ -140,7 +140,7 @@ namespace EMLToNSF_Converter
             #region Catch Exception
             catch (Exception e)
             {
-                ErrorLog.WriteError("ExtractUserControl", "addToListView", e);
+                ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "addToListView", e);
             }
             #endregion
         }
@@ -184,7 +184,7 @@ namespace EMLToNSF_Converter
             #region Catch Exception
             catch (Exception ex)
             {
-                ErrorLog.WriteError("ExtractUserControl", "btnAddFolder_Click", ex);
+                ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "btnAddFolder_Click", ex);
             }
             #endregion
         }
@@ -217,7 +217,7 @@ namespace EMLToNSF_Converter
             #region Catch Exception
             catch (Exception ex)
             {
-                ErrorLog.WriteError("ExtractUserControl", "btnRemove_Click", ex);
+                ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "btnRemove_Click", ex);
             }
             #endregion
         }
@@ -243,7 +243,7 @@ namespace EMLToNSF_Converter
             #region Catch Exception
             catch (Exception ex)
             {
-                ErrorLog.WriteError("ExtractUserControl", "btnRemoveAll_Click", ex);
+                ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "btnRemoveAll_Click", ex);
             }
             #endregion
         }
@@ -268,7 +268,7 @@ namespace EMLToNSF_Converter
             #region Catch Exception
             catch (Exception ex)
             {
-                ErrorLog.WriteError("ExtractUserControl", "btnRemoveAll_Click", ex);
+                ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "btnRemoveAll_Click", ex);
             }
             #endregion
         }

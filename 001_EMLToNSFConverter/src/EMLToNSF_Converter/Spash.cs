@@ -31,7 +31,7 @@ namespace EMLToNSF_Converter
             this.SuspendLayout();
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.BackgroundImage = EMLToNSF_Converter.Properties.Resources.SplashImage;
+            this.BackgroundImage = EMLToNSF_Converter.Properties.Resources.SplashImage();
             this.ClientSize = new Size(347, 181);
             this.FormBorderStyle = FormBorderStyle.None;
             this.Name = "Spash";

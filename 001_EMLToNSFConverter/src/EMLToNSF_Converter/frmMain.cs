@@ -65,32 +65,32 @@ namespace EMLToNSF_Converter
                 string str = System.Windows.Forms.Application.StartupPath + "\\LNPrerequisite.txt";
                 FileInfo fileInfo = new FileInfo(str);
                 
-                ErrorLogger.f.UjUQeVgDm();
+                ErrorLogger.ErrorLogger.ConfigureLogging();
                 // Machine details are logged in their own try block so that a failure here does
                 // not stop the Notes setup that follows.
                 try
                 {
                     environmentVariable = System.Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE");
-                    ErrorLogger.f.bajUKybu1("MACHINE INFORMATION");
-                    ErrorLogger.f.bajUKybu1("OS VERSION" + System.Environment.OSVersion);
+                    ErrorLogger.ErrorLogger.LogInformation("MACHINE INFORMATION");
+                    ErrorLogger.ErrorLogger.LogInformation("OS VERSION" + System.Environment.OSVersion);
                     if (!string.IsNullOrEmpty(environmentVariable))
                     {
                         // IndexOf must be greater than zero. For example, "AMD64" gives 3 and
                         // counts as 64-bit, while "x86" gives -1 and counts as 32-bit.
                         if (environmentVariable.IndexOf("64") > 0)
                         {
-                            ErrorLogger.f.bajUKybu1("Windows operating system 64bit \n");
+                            ErrorLogger.ErrorLogger.LogInformation("Windows operating system 64bit \n");
                         }
                         else
                         {
-                            ErrorLogger.f.bajUKybu1("Windows operating system 32bit \n");
+                            ErrorLogger.ErrorLogger.LogInformation("Windows operating system 32bit \n");
                         }
                     }
                 }
                 catch (System.Exception ex)
                 {
                     System.Exception exception = ex;
-                    ErrorLogger.f.bajUKybu1(exception.Message ?? "");
+                    ErrorLogger.ErrorLogger.LogInformation(exception.Message ?? "");
                 }
                 if (!fileInfo.Exists)
                 {
@@ -110,9 +110,9 @@ namespace EMLToNSF_Converter
                             // Only modified settings are written back, and IsFirstRun is set to
                             // false so neither the registry lookup nor the dialog repeats.
                             configuration.Save(ConfigurationSaveMode.Modified);
-                            // The cached appSettings section is refreshed so that the read of
-                            // LotusNotesPath below sees the value just saved, not the one loaded
-                            // at startup.
+                            // The cached appSettings section is refreshed, but Mono's refresh
+                            // reloads nothing, so the read of LotusNotesPath below goes to the
+                            // saved file itself.
                             ConfigurationManager.RefreshSection("appSettings");
                         }
                         else
@@ -128,7 +128,7 @@ namespace EMLToNSF_Converter
                             ConfigurationManager.RefreshSection("appSettings");
                         }
                     }
-                    string path = ConfigurationManager.AppSettings["LotusNotesPath"].ToString();
+                    string path = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["LotusNotesPath"].Value;
                     if (!string.IsNullOrEmpty(path))
                     {
                         this.RegisterLotusCom(path);
@@ -143,7 +143,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("frmMain::", "frmmain()", exception);
+                ErrorLogger.ErrorLogger.LogException("frmMain::", "frmmain()", exception);
             }
             // The splash and the prerequisite check run before InitializeComponent, so any
             // prerequisite alerts appear before the main form's controls exist.
@@ -151,11 +151,11 @@ namespace EMLToNSF_Converter
             this.InitializeComponent();
             if (Util.IsFullVersion())
             {
-                this.Text = AppResources.AppStrings.anVFyf2aY + " " + AppResources.AppStrings.q6YYWjInp + " - Full Version";
+                this.Text = AppResources.AppStrings.Title + " " + AppResources.AppStrings.AssemblyVersion + " - Full Version";
             }
             else
             {
-                this.Text = AppResources.AppStrings.anVFyf2aY + " " + AppResources.AppStrings.q6YYWjInp + " - Demo Version";
+                this.Text = AppResources.AppStrings.Title + " " + AppResources.AppStrings.AssemblyVersion + " - Demo Version";
                 // In the demo edition the purchase entries are switched on here. FrmMain_Load
                 // switches them off again for the full edition.
                 this.buyButton.Enabled = true;
@@ -180,7 +180,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("frmoutlookToMbox", "FormMain_load", exception);
+                ErrorLogger.ErrorLogger.LogException("frmoutlookToMbox", "FormMain_load", exception);
             }
         }
         private void CheckPrerequisites(bool onStartup)
@@ -200,7 +200,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "checkPrerequisite", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "checkPrerequisite", exception);
             }
         }
 
@@ -209,7 +209,7 @@ namespace EMLToNSF_Converter
             bool isFullVersion;
             // Demo users see this alert on every load, before the welcome screen is shown.
             if (!Util.IsFullVersion())
-                Util.ShowAlert(AppResources.AppStrings.bajUKybu1, AppResources.AppStrings.qcYlmXgvG);
+                Util.ShowAlert(AppResources.AppStrings.VersionedTitle, AppResources.AppStrings.DemoNotice);
             isFullVersion = Util.IsFullVersion();
             if (isFullVersion)
             {
@@ -233,7 +233,7 @@ namespace EMLToNSF_Converter
                 // HomeButton_Click re-adds this same instance, so its link handlers are attached
                 // only once.
                 welcomeControl = new WelCome();
-                welcomeControl.FirstLink = AppResources.AppStrings.aCmdwjrbY;
+                welcomeControl.FirstLink = AppResources.AppStrings.Description;
                 welcomeControl.FirstLinkText = "Convert EML(s) to Lotus Notes(.NSF) file.";
                 welcomeControl.SecondLinkText = "Read about EML to NSF Converter and its usage.";
                 welcomeControl.Dock = DockStyle.Fill;
@@ -247,7 +247,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_support_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_support_Click", exception);
             }
         }
 
@@ -255,7 +255,7 @@ namespace EMLToNSF_Converter
         {
             // A new progress control is created on every open. The earlier one is removed from the
             // panel by Clear but is not disposed here.
-            ProgressDetailsUserControl detailsUserControl = new ProgressDetailsUserControl(this);
+            SelectionUserControl detailsUserControl = new SelectionUserControl(this);
             homeButton.Enabled = true;
             openMenuItem.Enabled = false;
             // Clearing the panel also detaches the welcome control. HomeButton_Click relies on its
@@ -274,7 +274,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain", "WelCome_SendProductLinkEvent", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain", "WelCome_SendProductLinkEvent", exception);
             }
         }
 
@@ -287,7 +287,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("ObjWelCome_SendHelpLinkEvent", "FrmMain_Load", exception);
+                ErrorLogger.ErrorLogger.LogException("ObjWelCome_SendHelpLinkEvent", "FrmMain_Load", exception);
             }
         }
 
@@ -302,7 +302,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("ObjWelCome_SendHelpLinkEvent", "showHelp", exception);
+                ErrorLogger.ErrorLogger.LogException("ObjWelCome_SendHelpLinkEvent", "showHelp", exception);
             }
         }
 
@@ -317,7 +317,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_support_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_support_Click", exception);
             }
         }
 
@@ -330,7 +330,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "supportToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "supportToolStripMenuItem_Click", exception);
             }
         }
 
@@ -343,7 +343,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "exitToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "exitToolStripMenuItem_Click", exception);
             }
         }
 
@@ -356,7 +356,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "exitToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "exitToolStripMenuItem_Click", exception);
             }
         }
 
@@ -368,7 +368,7 @@ namespace EMLToNSF_Converter
         {
             // This call is not wrapped in a try block, unlike the other menu handlers, so any
             // exception it raises is not logged here.
-            Util.ShowAboutUs(AppResources.AppStrings.DC6yhRET2, AppResources.AppStrings.Zguqke5W8, "www.vendor.example");
+            Util.ShowAboutUs(AppResources.AppStrings.ProductName, AppResources.AppStrings.Company, "www.vendor.example");
         }
 
         private void BuyOnlineMenuItem_Click(object sender, System.EventArgs e)
@@ -380,7 +380,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
             }
         }
 
@@ -393,7 +393,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
             }
         }
 
@@ -406,7 +406,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "contentsToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "contentsToolStripMenuItem_Click", exception);
             }
         }
 
@@ -419,7 +419,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_buy_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_buy_Click", exception);
             }
         }
 
@@ -432,7 +432,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("FrmMain::", "mnu_help_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_help_Click", exception);
             }
         }
 
@@ -456,7 +456,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("MainForm", "doSplash", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm", "doSplash", exception);
             }
         }
 
@@ -469,7 +469,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("MainForm", " mnu_open_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm", " mnu_open_Click", exception);
             }
         }
 
@@ -489,7 +489,7 @@ namespace EMLToNSF_Converter
                 {
                     // The prompt text comes from the CANCEL_PREV app setting. Answering No cancels
                     // the close and leaves the form open.
-                    confirm = Util.ShowAlert(AppResources.AppStrings.bajUKybu1, ConfigurationManager.AppSettings["CANCEL_PREV"], Choice.YESNO) == DialogResult.No;
+                    confirm = Util.ShowAlert(AppResources.AppStrings.VersionedTitle, ConfigurationManager.AppSettings["CANCEL_PREV"], Choice.YESNO) == DialogResult.No;
                     if (confirm)
                     {
                         e.Cancel = true;
@@ -504,7 +504,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("MainForm", "doSplash", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm", "doSplash", exception);
             }
         }
 
@@ -517,28 +517,29 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                string upper = ConfigurationManager.AppSettings["IsFirstRun"].ToUpper();
-                // Only on a first run is the user asked for the Notes folder. The choice made in
-                // the dialog is not saved to configuration here, so the path below is read from
-                // whatever is already stored.
+                // Read from the file, as the cached appSettings may predate a save in this run.
+                KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings;
+                string upper = settings["IsFirstRun"].Value.ToUpper();
+                // Only on a first run is the user asked for the Notes folder. The dialog's Save
+                // stores the choice, and the path below is read from what is stored.
                 if (upper.ToUpper() == "TRUE".ToUpper())
                 {
                     LotusNotesPath lotusNotesPath = new LotusNotesPath();
                     lotusNotesPath.ShowDialog();
                 }
-                string path = ConfigurationManager.AppSettings["LotusNotesPath"].ToString();
+                string path = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["LotusNotesPath"].Value;
                 // The success alert is shown only when a path is configured and regsvr32 ran to
                 // completion.
                 if (!string.IsNullOrEmpty(path) && this.RegisterLotusCom(path))
                 {
-                    Util.ShowAlert(AppResources.AppStrings.bajUKybu1, "Lotus COM registered successfully.", Choice.OK);
+                    Util.ShowAlert(AppResources.AppStrings.VersionedTitle, "Lotus COM registered successfully.", Choice.OK);
                     System.Windows.Forms.Application.DoEvents();
                 }
             }
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("frmMain::", "registerToolStripMenuItem_Click()", exception);
+                ErrorLogger.ErrorLogger.LogException("frmMain::", "registerToolStripMenuItem_Click()", exception);
             }
         }
 
@@ -546,21 +547,21 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                ErrorLogger.f.bajUKybu1("------------- Copying the DLL ------------------------- ");
+                ErrorLogger.ErrorLogger.LogInformation("------------- Copying the DLL ------------------------- ");
                 string str1 = lotusNotesPath;
                 string startupPath = System.Windows.Forms.Application.StartupPath;
-                ErrorLogger.f.bajUKybu1("App Path1::" + startupPath);
-                ErrorLogger.f.bajUKybu1("Root Path1::" + str1.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("App Path1::" + startupPath);
+                ErrorLogger.ErrorLogger.LogInformation("Root Path1::" + str1.ToString());
                 // Each support file is copied only if it ships beside the executable. Copies
                 // overwrite existing files, so running this again refreshes them.
                 if (System.IO.File.Exists(System.IO.Path.Combine(startupPath, "ChilkatRelDll.lib")))
                     System.IO.File.Copy(System.IO.Path.Combine(startupPath, "ChilkatRelDll.lib"), System.IO.Path.Combine(str1.ToString(), "ChilkatRelDll.lib"), true);
-                ErrorLogger.f.bajUKybu1("App Path2::" + startupPath.ToString());
-                ErrorLogger.f.bajUKybu1("Root Path2::" + str1.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("App Path2::" + startupPath.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("Root Path2::" + str1.ToString());
                 if (File.Exists(System.IO.Path.Combine(startupPath, "CkBaseRelDll.lib")))
                     File.Copy(System.IO.Path.Combine(startupPath, "CkBaseRelDll.lib"), System.IO.Path.Combine(str1.ToString(), "CkBaseRelDll.lib"), true);
-                ErrorLogger.f.bajUKybu1("App Path2::" + startupPath.ToString());
-                ErrorLogger.f.bajUKybu1("Root Path2::" + str1.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("App Path2::" + startupPath.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("Root Path2::" + str1.ToString());
                 if (System.IO.File.Exists(System.IO.Path.Combine(startupPath, "lcppn.dll")))
                     System.IO.File.Copy(System.IO.Path.Combine(startupPath, "lcppn.dll"), System.IO.Path.Combine(str1.ToString(), "lcppn.dll"), true);
                 // A failed copy of the writer DLL is caught here on its own, so registration is
@@ -569,15 +570,15 @@ namespace EMLToNSF_Converter
                 {
                     if (System.IO.File.Exists(System.IO.Path.Combine(startupPath.ToString(), "PrinoVexLNWriter.dll")))
                         System.IO.File.Copy(System.IO.Path.Combine(startupPath, "PrinoVexLNWriter.dll"), System.IO.Path.Combine(str1.ToString(), "PrinoVexLNWriter.dll"), true);
-                    ErrorLogger.f.bajUKybu1("App Path::" + startupPath.ToString());
-                    ErrorLogger.f.bajUKybu1("Root Path::" + str1.ToString());
+                    ErrorLogger.ErrorLogger.LogInformation("App Path::" + startupPath.ToString());
+                    ErrorLogger.ErrorLogger.LogInformation("Root Path::" + str1.ToString());
                 }
                 catch (System.Exception ex)
                 {
                     System.Exception exception = ex;
-                    ErrorLogger.f.anVFyf2aY("MainForm Class ::", " RegisterLNCOM() :: ", exception);
+                    ErrorLogger.ErrorLogger.LogException("MainForm Class ::", " RegisterLNCOM() :: ", exception);
                 }
-                ErrorLogger.f.bajUKybu1("LN Path::" + str1.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("LN Path::" + str1.ToString());
                 // The writer is registered from the Notes folder, not from the application folder.
                 // The copy steps above must run first so the file exists there and is registered
                 // next to the Notes libraries.
@@ -588,7 +589,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("MainForm Class ::", "RegisterLNCOM() :: ", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm Class ::", "RegisterLNCOM() :: ", exception);
                 return false;
             }
             return false;
@@ -602,7 +603,7 @@ namespace EMLToNSF_Converter
                 // by RegisterLotusCom is used as is. Only a relative name would resolve against
                 // the startup folder.
                 string str1 = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, dllPath);
-                ErrorLogger.f.bajUKybu1("Dll Name::" + dllPath.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("Dll Name::" + dllPath.ToString());
                 // regsvr32 runs with /s, so it shows no dialogs. The path is quoted so that
                 // install folders containing spaces reach it as one argument.
                 string str2 = "/s \"" + str1 + "\"";
@@ -623,7 +624,7 @@ namespace EMLToNSF_Converter
             catch (System.Exception ex)
             {
                 System.Exception exception = ex;
-                ErrorLogger.f.anVFyf2aY("frmMain::", "RegisterCOMdll()", exception);
+                ErrorLogger.ErrorLogger.LogException("frmMain::", "RegisterCOMdll()", exception);
                 return false;
             }
         }

@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Domino;
+using LumiSoft.Net.Mime;
 
 namespace EMLtoNSFConverter
 {

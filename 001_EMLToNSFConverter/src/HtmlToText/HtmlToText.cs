@@ -160,6 +160,25 @@ namespace HtmlToText
 
         protected static ArrayList SkipTags;
 
+        /// <summary>
+        /// Block tags begin and end a line, and br breaks one; table cells are set apart by a space.
+        /// The text inside script and style is skipped.
+        /// </summary>
+        static HtmlToText()
+        {
+            TagReplacements = new Dictionary<string, string>();
+            foreach (string tag in new string[] { "p", "div", "h1", "h2", "h3", "h4", "h5", "h6", "ul", "ol", "li", "dl", "dt", "dd", "table", "tr", "blockquote", "address", "hr" })
+            {
+                TagReplacements[tag] = "\n";
+                TagReplacements["/" + tag] = "\n";
+            }
+            TagReplacements["br"] = "\n";
+            TagReplacements["/pre"] = "\n";
+            TagReplacements["td"] = " ";
+            TagReplacements["th"] = " ";
+            SkipTags = new ArrayList { "script", "style" };
+        }
+
         protected HtmlToText.TextBuilder textBuilder;
 
         protected string source;

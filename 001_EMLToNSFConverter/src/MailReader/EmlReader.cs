@@ -65,7 +65,7 @@ namespace MailReader
             Mail objMail = new Mail();
             try
             {
-                ErrorLogger.classShared.Log("processing eml-----" + strEmlfile);
+                ErrorLogger.ErrorLogger.LogInformation("processing eml-----" + strEmlfile);
                 
                 attachPath = Application.StartupPath.ToString() + "\\Temp";
                 if (!Directory.Exists(attachPath))
@@ -76,7 +76,7 @@ namespace MailReader
                     }
                     catch (Exception ex)
                     {
-                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                        ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                     }
                 }
                 m = new CHILKATMAILLib2.ChilkatEmail2Class();
@@ -94,7 +94,7 @@ namespace MailReader
                     }
                     catch (Exception ex)
                     {
-                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                        ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                     }
                 }
 
@@ -107,7 +107,7 @@ namespace MailReader
                     }
                     catch (Exception ex)
                     {
-                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                        ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                     }
                 }
 
@@ -120,7 +120,7 @@ namespace MailReader
                     }
                     catch (Exception ex)
                     {
-                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                        ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                     }
                 }
 
@@ -131,7 +131,7 @@ namespace MailReader
                 }
                 catch (Exception ex)
                 {
-                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                 }
                 //Get property LocalDate
                 try
@@ -140,19 +140,19 @@ namespace MailReader
                 }
                 catch (Exception ex)
                 {
-                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
-                    ErrorLogger.classShared.Log("set local date");
+                    ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.ErrorLogger.LogInformation("set local date");
                 }
                 try
                 {
                     //Get Property Subject
                     objMail.strSubject = m.subject;
-                    ErrorLogger.classShared.Log("Subject" + objMail.strSubject);
+                    ErrorLogger.ErrorLogger.LogInformation("Subject" + objMail.strSubject);
                 }
                 catch (Exception ex)
                 {
-                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
-                    ErrorLogger.classShared.Log("Subject");
+                    ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.ErrorLogger.LogInformation("Subject");
                 }
                 try
                 {
@@ -161,8 +161,8 @@ namespace MailReader
                 }
                 catch (Exception ex)
                 {
-                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
-                    ErrorLogger.classShared.Log("Recived by name");
+                    ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.ErrorLogger.LogInformation("Recived by name");
                 }
                 try
                 {
@@ -171,7 +171,7 @@ namespace MailReader
                 }
                 catch (Exception ex)
                 {
-                    ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                    ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                 }
                 #endregion
 
@@ -202,7 +202,7 @@ namespace MailReader
                             }
                             catch (Exception ex)
                             {
-                                ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl inner", ex);
+                                ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl inner", ex);
                             }
                         }
                     }
@@ -220,7 +220,7 @@ namespace MailReader
                     }
                     catch (Exception ex)
                     {
-                        ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                        ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                     }
                 }
                 objMail.obj_arrAttachmentPath = dirfiles;
@@ -234,12 +234,12 @@ namespace MailReader
                         {
                             try
                             {
-                                HtmlToText c = new HtmlToText();
-                                objMail.strBody = c.RemoveFormDataImage(m.GetHtmlBody());
+                                HtmlToText.HtmlToText c = new HtmlToText.HtmlToText();
+                                objMail.strBody = c.ExtractText(m.GetHtmlBody());
                             }
                             catch (Exception ex)
                             {
-                                ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                                ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                             }
                         }
                         else
@@ -254,7 +254,7 @@ namespace MailReader
                 }
                 catch (Exception ex)
                 {
-                    ErrorLogger.classShared.ErrorLog("MailProperty", "Reademl", ex);
+                    ErrorLogger.ErrorLogger.LogException("MailProperty", "Reademl", ex);
                 }
 
                 if (blnFolder)
@@ -269,7 +269,7 @@ namespace MailReader
             }
             catch (Exception ex)
             {
-                ErrorLogger.classShared.ErrorLog("MailPropertyFider", "Reademl", ex);
+                ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
             }
 
             return objMail;

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using log4net;
 using System.Security.Permissions;
-using PrinoVex.BusinessLogic;
 using PrinoVex.Migration;
-using PrinoVex.Utils.Serialization;
 using Entity;
 using Microsoft.Win32;
 using System.Reflection;
@@ -1145,6 +1143,51 @@ namespace PrinoVex.Migration
             }
 
             return objDefMailFile_Domino;
+        }
+
+        private bool assigningPropertiesToJournalDoc(Domino.NotesDocument objJourDoc, Entity.Journal p_objJournal, string p_strFolderName)
+        {
+            Domino.NotesRichTextItem objRTI = null;
+            try
+            {
+                objJourDoc = assigningPropertiesToMail(objJourDoc, "Subject", p_objJournal.strSubject);
+                Domino.NotesRichTextItem objBody = objJourDoc.CreateRichTextItem("Body");
+                objBody.AppendText(p_objJournal.strBody);
+                objJourDoc = assigningPropertiesToMail(objJourDoc, "Categories", p_objJournal.strCatagories);
+                objJourDoc.AppendItemValue("StartDate", p_objJournal.dtStart);
+
+                if (p_objJournal.obj_ArrayList.Count > 0)
+                {
+                    objRTI = objJourDoc.CreateRichTextItem("Attachment");
+                    for (int p = 0; p < p_objJournal.obj_ArrayList.Count; p++)
+                    {
+                        try
+                        {
+                            objRTI.EmbedObject(Domino.EMBED_TYPE.EMBED_ATTACHMENT, "", p_objJournal.obj_ArrayList[p].ToString(), "Attachment");
+                            if (File.Exists(p_objJournal.obj_ArrayList[p].ToString()))
+                                File.Delete(p_objJournal.obj_ArrayList[p].ToString());
+                        }
+                        catch (Exception ex)
+                        {
+                            m_objLogFile.Error("Function:: Exception in processing the attachments of journal");
+                            m_objLogFile.Error("Function:: NsfWriter->assigningPropertiesToJournalDoc");
+                            m_objLogFile.Error("Message: " + ex.Message);
+                            m_objLogFile.Error("StackTrace : " + System.Environment.NewLine + ex.StackTrace);
+                        }
+                    }
+                }
+
+                objJourDoc.Save(false, false, true);
+                objDefMailFile_Domino.EnableFolder(p_strFolderName);
+                objJourDoc.PutInFolder(p_strFolderName, true);
+                return true;
+            }
+            catch (Exception exx)
+            {
+                m_objLogFile.Error("NsfWriter class -> assigningPropertiesToJournalDoc() : " + exx.Message);
+                m_objLogFile.Error("NsfWriter class -> assigningPropertiesToJournalDoc() : " + exx.StackTrace);
+                return false;
+            }
         }
 
         private bool assigningPropertiesToContactDoc(Domino.NotesDocument objContactDoc, Entity.Contacts p_objContacts, string p_strFolderName)
