@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using PrinoVex.Gadgets;
 using ErrorLogger;
 using AppResources;
+using Entity;
+using MailReader;
+using PrinoVex.Migration;
 
 namespace EMLToNSF_Converter
 {
@@ -264,6 +267,21 @@ namespace EMLToNSF_Converter
                 }
                 // Clearing the host panel also takes this control off the screen.
                 objMain.MainPanel.Controls.Clear();
+                // The demo migrates the first 50 emails only, as AppStrings.DemoNotice says.
+                int count = lstView_emlfiles.Items.Count;
+                if (!Util.IsFullVersion() && count > 50)
+                    count = 50;
+                string nsfFile = Path.Combine(txtDestination.Text, txtNsfName.Text + ".nsf");
+                EmlReader reader = new EmlReader();
+                NsfWriter writer = new NsfWriter();
+                for (int i = 0; i < count; i++)
+                {
+                    string emlFile = lstView_emlfiles.Items[i].Text;
+                    // Each mail is filed under the name of the folder that holds its .eml file.
+                    Mail mail = reader.ReadMail(emlFile, new DirectoryInfo(Path.GetDirectoryName(emlFile)).Name, true);
+                    writer.writeMailToNsf(mail, nsfFile, i.ToString(), txtNsfName.Text);
+                }
+                Util.ShowAlert(AppStrings.InformationCaption, AppStrings.ProductName, count + " email(s) exported to " + nsfFile, Choice.OK, IconType.INFORMATION);
             }
             #region Catch Exception
             catch (Exception ex)
@@ -271,6 +289,25 @@ namespace EMLToNSF_Converter
                 ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "btnRemoveAll_Click", ex);
             }
             #endregion
+        }
+
+        private void btnBrowse_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                folderBrowserDialog1.SelectedPath = "";
+                folderBrowserDialog1.ShowNewFolderButton = true;
+                folderBrowserDialog1.ShowDialog(this);
+                // A cancelled dialog leaves the cleared path empty and changes nothing.
+                if (folderBrowserDialog1.SelectedPath == "")
+                    return;
+                txtDestination.Text = folderBrowserDialog1.SelectedPath;
+                btnExport.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                ErrorLogger.ErrorLogger.LogException("ExtractUserControl", "btnBrowse_Click", ex);
+            }
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)
@@ -356,6 +393,7 @@ namespace EMLToNSF_Converter
             this.btnBrowse.TabIndex = 15;
             this.btnBrowse.Text = "Browse";
             this.btnBrowse.UseVisualStyleBackColor = false;
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // txtDestination
             // 

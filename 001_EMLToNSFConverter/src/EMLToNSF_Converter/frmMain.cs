@@ -401,7 +401,8 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                Help.ShowHelp((Control)this, "Help.pdf", HelpNavigator.Index);
+                // Mono's ShowHelp does nothing when given a HelpNavigator, so the guide is opened plainly.
+                Help.ShowHelp((Control)this, "Help.pdf");
             }
             catch (System.Exception ex)
             {
@@ -427,7 +428,8 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                Help.ShowHelp((Control)this, "Help.pdf", HelpNavigator.Index);
+                // Mono's ShowHelp does nothing when given a HelpNavigator, so the guide is opened plainly.
+                Help.ShowHelp((Control)this, "Help.pdf");
             }
             catch (System.Exception ex)
             {
