@@ -112,6 +112,7 @@ namespace EMLToNSFConverter.Tests
             // first read; a test that wants no first run writes the marker instead.
             Config(true, "");
             Assert.Equal("true", ConfigurationManager.AppSettings["IsFirstRun"]);
+            ErrorLogger.ErrorLogger.ConfigureLogging();
         }
 
         /// <summary>

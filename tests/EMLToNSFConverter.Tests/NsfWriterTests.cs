@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Entity;
+using PrinoVex.Migration;
+using Xunit;
+
+namespace EMLToNSFConverter.Tests
+{
+    /// <summary>NsfWriter's other public calls, read back from what the Domino stand-in stored.</summary>
+    public class NsfWriterTests : IDisposable
+    {
+        private readonly string folder;
+
+        public NsfWriterTests()
+        {
+            Setup.Reset();
+            folder = Gui.TempFolder();
+        }
+
+        public void Dispose()
+        {
+            Setup.Reset();
+        }
+
+        [Fact]
+        public void CreateNsfFileThenAFolderPathWithoutEncodedBackslashes()
+        {
+            string nsf = Path.Combine(folder, "Archive.nsf");
+            NsfWriter writer = new NsfWriter();
+            Assert.True(writer.CreateNSFFile(nsf, "Archive"));
+            writer.createFolderHasPath("\\Inbox%5CWork\\");
+            XElement database = Files.Nsf(nsf);
+            Assert.Equal("Archive", (string)database.Attribute("title"));
+            Assert.Equal(new[] { "InboxWork" }, database.Elements("folder").Select(element => (string)element.Attribute("name")));
+        }
+
+        /// <summary>
+        /// Runs a body in a new domain of this test host: once System.Web has been loaded into a
+        /// test domain, Mono stops reading appSettings through ConfigurationSettings there.
+        /// </summary>
+        private static void InNewDomain(CrossAppDomainDelegate body, string folder)
+        {
+            AppDomain domain = AppDomain.CreateDomain("NsfWriter", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("folder", folder);
+                domain.DoCallBack(body);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void WriteContacts()
+        {
+            string nsf = Path.Combine((string)AppDomain.CurrentDomain.GetData("folder"), "names.nsf");
+            NsfWriter writer = new NsfWriter();
+            writer.writeContactsToNsf(new Contacts { strFolderPath = "\\Contacts%5CFriends%2FWork%25", strFirstName = "Ann", strLastName = "Lee", strEmailAddress1 = "ann@example.com", strCellPhoneNumber = "555" }, nsf, "0");
+            writer.writeContactsToNsf(new Contacts { strFolderPath = "Lists", boolIsDist = true, strGroupName = "Team", strMemberList = "ann@example.com;bob@example.com" }, nsf, "1");
+            writer.writeContactsToNsf(new Contacts { strFirstName = "Nobody" }, nsf, "2");
+        }
+
+        [Fact]
+        public void ContactsBecomePersonOrGroupDocumentsAndOnesWithoutFolderAreSkipped()
+        {
+            InNewDomain(WriteContacts, folder);
+            XElement database = Files.Nsf(Path.Combine(folder, "names.nsf"));
+            Assert.Equal("Converted Names NSF", (string)database.Attribute("title"));
+            Assert.Equal(2, database.Elements("document").Count());
+            XElement person = Files.Document(database, "Form", "Person");
+            Assert.Equal(new[] { "Lee" }, Files.Values(person, "LastName"));
+            Assert.Equal(new[] { "ann@example.com" }, Files.Values(person, "MailAddress"));
+            Assert.Equal(new[] { "555" }, Files.Values(person, "CellPhoneNumber"));
+            Assert.Equal(new[] { "Contacts_Friends_Work_" }, Files.Folders(person));
+            XElement group = Files.Document(database, "Form", "Group");
+            Assert.Equal(new[] { "Team" }, Files.Values(group, "ListName"));
+            Assert.Equal(new[] { "ann@example.com;bob@example.com" }, Files.Values(group, "Members"));
+            Assert.Equal(new[] { "Lists" }, Files.Folders(group));
+        }
+
+        private static void WriteJournal()
+        {
+            string folder = (string)AppDomain.CurrentDomain.GetData("folder");
+            Journal journal = new Journal { strFolderPath = "Journal%5C2026", strSubject = "Meeting", strBody = "We met.", strCatagories = "Work", dtStart = new DateTime(2026, 3, 4, 5, 6, 7) };
+            journal.obj_ArrayList.Add(Path.Combine(folder, "minutes.txt"));
+            new NsfWriter().writeJourToNsf(journal, Path.Combine(folder, "journal.nsf"), "0");
+        }
+
+        [Fact]
+        public void AJournalEntryKeepsItsItemsAndAttachment()
+        {
+            string note = Path.Combine(folder, "minutes.txt");
+            File.WriteAllText(note, "agreed");
+            InNewDomain(WriteJournal, folder);
+            XElement entry = Files.Nsf(Path.Combine(folder, "journal.nsf")).Elements("document").Single();
+            Assert.Equal(new[] { "Meeting" }, Files.Values(entry, "Subject"));
+            Assert.Equal("We met.", Files.Text(entry, "Body"));
+            Assert.Equal(new[] { "Work" }, Files.Values(entry, "Categories"));
+            Assert.Equal(new[] { "2026-03-04 05:06:07" }, Files.Values(entry, "StartDate"));
+            Assert.Equal("agreed", Files.Attachments(entry)["minutes.txt"]);
+            Assert.Equal(new[] { "Journal_2026" }, Files.Folders(entry));
+            Assert.False(File.Exists(note));
+        }
+    }
+}
