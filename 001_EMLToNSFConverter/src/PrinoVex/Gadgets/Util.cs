@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using AppResources;
@@ -31,10 +30,27 @@ namespace PrinoVex.Gadgets
 
     public static class Util
     {
+        /// <summary>Held open, and locked, for as long as this copy runs.</summary>
+        private static FileStream instanceLock;
+
+        /// <summary>
+        /// Each running copy locks one file of the user's. Mono names other programs' processes
+        /// after the runtime, so looking for this program's process name would find no other copy.
+        /// </summary>
         public static bool checkPrevInstance()
         {
-            Process current = Process.GetCurrentProcess();
-            return Process.GetProcessesByName(current.ProcessName).Any(process => process.Id != current.Id);
+            string lockFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Process.GetCurrentProcess().ProcessName + ".lock");
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(lockFile));
+                instanceLock = new FileStream(lockFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                instanceLock.Lock(0, 1);
+                return false;
+            }
+            catch (IOException)
+            {
+                return true;
+            }
         }
 
         public static DialogResult ShowAlert(string title, string message)
