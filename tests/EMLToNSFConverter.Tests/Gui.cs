@@ -57,7 +57,7 @@ namespace EMLToNSFConverter.Tests
         }
 
         /// <summary>Starts the main window as Launcher does and acts on it once it is shown.</summary>
-        public static frmMain Main(Dialogs dialogs, Action<frmMain> whileShown)
+        public static frmMain Main(Action<frmMain> whileShown)
         {
             frmMain main = new frmMain();
             main.Shown += (sender, e) =>
@@ -79,7 +79,8 @@ namespace EMLToNSFConverter.Tests
             Field<Button>(owner, buttonField).PerformClick();
         }
 
-        public static void Click(object owner, string itemField, bool toolStrip)
+        /// <summary>Clicks a tool bar button or a menu entry.</summary>
+        public static void Choose(object owner, string itemField)
         {
             Field<ToolStripItem>(owner, itemField).PerformClick();
         }
@@ -128,6 +129,10 @@ namespace EMLToNSFConverter.Tests
             Config(true, "");
             if (Directory.Exists(Gui.Scratch))
                 Directory.Delete(Gui.Scratch, true);
+            // EmlReader saves attachments under the test host's folder, and the writer removes them.
+            string attachments = Path.Combine(Application.StartupPath, "Temp");
+            if (Directory.Exists(attachments) && !Directory.EnumerateFileSystemEntries(attachments).Any())
+                Directory.Delete(attachments);
             Environment.SetEnvironmentVariable("STUB_CALLS", Path.Combine(Path.GetTempPath(), "stub-calls-" + Guid.NewGuid().ToString("N") + ".log"));
         }
 

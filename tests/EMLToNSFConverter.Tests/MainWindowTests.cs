@@ -34,7 +34,7 @@ namespace EMLToNSFConverter.Tests
                 {
                     Control screen = null;
                     bool buyEnabled = false;
-                    frmMain main = Gui.Main(dialogs, form =>
+                    frmMain main = Gui.Main(form =>
                     {
                         screen = form.MainPanel.Controls[0];
                         buyEnabled = Gui.Field<ToolStripItem>(form, "buyButton").Enabled && Gui.Field<ToolStripItem>(form, "buyOnlineMenuItem").Enabled;
@@ -57,7 +57,7 @@ namespace EMLToNSFConverter.Tests
             Gui.Run(() =>
             {
                 using (Dialogs dialogs = new Dialogs { Folder = notesFolder })
-                    Gui.Main(dialogs, form => { });
+                    Gui.Main(form => { });
             });
             Assert.Equal(notesFolder, Setup.Setting("LotusNotesPath"));
             Assert.Equal("false", Setup.Setting("IsFirstRun"));
@@ -73,11 +73,11 @@ namespace EMLToNSFConverter.Tests
             {
                 using (Dialogs dialogs = new Dialogs())
                 {
-                    Gui.Main(dialogs, form =>
+                    Gui.Main(form =>
                     {
                         // On startup the COM class was missing; now it is registered as well.
                         Setup.ComClass("Lotus.NotesSession", true);
-                        Gui.Click(form, "prerequisitesMenuItem", true);
+                        Gui.Choose(form, "prerequisitesMenuItem");
                     });
                     Assert.Contains(dialogs.Alerts, alert => alert.Contains("Lotus.NotesSession") && !alert.Contains("Lotus Notes:"));
                     Assert.Contains("All prerequisites are in place.", dialogs.Alerts);
@@ -91,16 +91,16 @@ namespace EMLToNSFConverter.Tests
             Gui.Run(() =>
             {
                 using (Dialogs dialogs = new Dialogs())
-                    Gui.Main(dialogs, form =>
+                    Gui.Main(form =>
                     {
-                        Gui.Click(form, "openButton", true);
+                        Gui.Choose(form, "openButton");
                         Assert.IsType<SelectionUserControl>(form.MainPanel.Controls.Cast<Control>().Single());
-                        Gui.Click(form, "homeButton", true);
+                        Gui.Choose(form, "homeButton");
                         WelCome welcome = Assert.IsType<WelCome>(form.MainPanel.Controls.Cast<Control>().Single());
                         Follow(welcome.lnkFirst);
                         Assert.IsType<SelectionUserControl>(form.MainPanel.Controls[0]);
-                        Gui.Click(form, "homeButton", true);
-                        Gui.Click(form, "openMenuItem", true);
+                        Gui.Choose(form, "homeButton");
+                        Gui.Choose(form, "openMenuItem");
                         Assert.IsType<SelectionUserControl>(form.MainPanel.Controls[0]);
                     });
             });
@@ -116,10 +116,10 @@ namespace EMLToNSFConverter.Tests
             Gui.Run(() =>
             {
                 using (Dialogs dialogs = new Dialogs())
-                    Gui.Main(dialogs, form =>
+                    Gui.Main(form =>
                     {
-                        Gui.Click(form, "helpButton", true);
-                        Gui.Click(form, "helpContentsMenuItem", true);
+                        Gui.Choose(form, "helpButton");
+                        Gui.Choose(form, "helpContentsMenuItem");
                         Follow(((WelCome)form.MainPanel.Controls[0]).lnkSecond);
                     });
             });
@@ -132,10 +132,10 @@ namespace EMLToNSFConverter.Tests
             Gui.Run(() =>
             {
                 using (Dialogs dialogs = new Dialogs())
-                    Gui.Main(dialogs, form =>
+                    Gui.Main(form =>
                     {
                         foreach (string item in new[] { "supportButton", "supportMenuItem", "buyButton", "buyOnlineMenuItem", "productPageMenuItem" })
-                            Gui.Click(form, item, true);
+                            Gui.Choose(form, item);
                     });
             });
             string[] calls = Wait(() => Gui.StubCalls().Where(call => call.StartsWith("IExplore.exe")).ToArray(), 5);
@@ -151,7 +151,7 @@ namespace EMLToNSFConverter.Tests
             {
                 using (Dialogs dialogs = new Dialogs())
                 {
-                    Gui.Main(dialogs, form => Gui.Click(form, "aboutMenuItem", true));
+                    Gui.Main(form => Gui.Choose(form, "aboutMenuItem"));
                     string about = dialogs.Alerts.Last();
                     Assert.Contains(AppStrings.ProductName, about);
                     Assert.Contains(AppStrings.Company, about);
@@ -169,7 +169,7 @@ namespace EMLToNSFConverter.Tests
             {
                 using (Dialogs dialogs = new Dialogs())
                 {
-                    Gui.Main(dialogs, form => Gui.Click(form, "registerMenuItem", true));
+                    Gui.Main(form => Gui.Choose(form, "registerMenuItem"));
                     Assert.Contains("Lotus COM registered successfully.", dialogs.Alerts);
                 }
             });
@@ -185,12 +185,12 @@ namespace EMLToNSFConverter.Tests
                 using (Dialogs dialogs = new Dialogs { Answer = DialogResult.No })
                 {
                     bool keptOpen = false;
-                    frmMain main = Gui.Main(dialogs, form =>
+                    frmMain main = Gui.Main(form =>
                     {
-                        Gui.Click(form, "exitButton", true);
+                        Gui.Choose(form, "exitButton");
                         keptOpen = !form.IsDisposed && form.Visible;
                         Setup.ComClass("Outlook.Application", false);
-                        Gui.Click(form, "exitMenuItem", true);
+                        Gui.Choose(form, "exitMenuItem");
                     });
                     Assert.True(keptOpen);
                     Assert.Contains("Are you sure you want to exit?", dialogs.Alerts);

@@ -31,9 +31,9 @@ namespace EMLToNSFConverter.Tests
                 using (Dialogs dialogs = new Dialogs { Folder = folder })
                 {
                     answered = dialogs;
-                    Gui.Main(dialogs, form =>
+                    Gui.Main(form =>
                     {
-                        Gui.Click(form, "openButton", true);
+                        Gui.Choose(form, "openButton");
                         act(dialogs, form, (SelectionUserControl)form.MainPanel.Controls[0]);
                     });
                 }
