@@ -95,6 +95,14 @@ namespace EMLToNSFConverter.Tests
             }
         }
 
+        /// <summary>Waits up to 30 s for what a program started on its own should have done.</summary>
+        public static bool WaitFor(Func<bool> done)
+        {
+            for (int tries = 0; tries < 300 && !done(); tries++)
+                Thread.Sleep(100);
+            return done();
+        }
+
         public static string TempFolder()
         {
             string folder = Path.Combine(Scratch, Guid.NewGuid().ToString("N"));

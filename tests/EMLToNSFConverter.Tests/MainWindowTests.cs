@@ -123,7 +123,9 @@ namespace EMLToNSFConverter.Tests
                         Follow(((WelCome)form.MainPanel.Controls[0]).lnkSecond);
                     });
             });
-            Assert.Equal(3, Wait(() => File.Exists(viewer + ".log") ? File.ReadAllLines(viewer + ".log") : new string[0], 3).Count(line => line.EndsWith("Help.pdf")));
+            // The viewer runs on its own, so its record is waited for.
+            Gui.WaitFor(() => File.Exists(viewer + ".log") && File.ReadAllLines(viewer + ".log").Length >= 3);
+            Assert.Equal(3, File.ReadAllLines(viewer + ".log").Count(line => line.EndsWith("Help.pdf")));
         }
 
         [Fact]
@@ -138,7 +140,8 @@ namespace EMLToNSFConverter.Tests
                             Gui.Choose(form, item);
                     });
             });
-            string[] calls = Wait(() => Gui.StubCalls().Where(call => call.StartsWith("IExplore.exe")).ToArray(), 5);
+            Gui.WaitFor(() => Gui.StubCalls().Count(call => call.StartsWith("IExplore.exe")) >= 5);
+            string[] calls = Gui.StubCalls();
             Assert.Equal(2, calls.Count(call => call == "IExplore.exe http://messenger.providesupport.com/messenger/example-support.html"));
             Assert.Equal(2, calls.Count(call => call == "IExplore.exe http://www.vendor.example/eml-to-nsf-converter/order-now.html"));
             Assert.Contains("IExplore.exe http://www.vendor.example/eml-to-nsf-converter", calls);
@@ -203,14 +206,6 @@ namespace EMLToNSFConverter.Tests
         {
             typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
-        }
-
-        /// <summary>The programs started by Process.Start run on their own: waits for their records.</summary>
-        private static string[] Wait(Func<string[]> read, int count)
-        {
-            for (int tries = 0; tries < 50 && read().Length < count; tries++)
-                System.Threading.Thread.Sleep(100);
-            return read();
         }
     }
 }

@@ -48,13 +48,6 @@ namespace EMLToNSFConverter.Tests
             return process;
         }
 
-        private static bool WaitFor(Func<bool> done)
-        {
-            for (int tries = 0; tries < 300 && !done(); tries++)
-                Thread.Sleep(100);
-            return done();
-        }
-
         private static int MainWindowsStarted(string log)
         {
             if (!File.Exists(log))
@@ -72,7 +65,7 @@ namespace EMLToNSFConverter.Tests
             string notes = Gui.TempFolder();
             Setup.NotesProgramFolder(notes);
             Start(app, "EMLToNSFConverter.exe");
-            Assert.True(WaitFor(() => File.Exists(Path.Combine(app, "LNPrerequisite.txt"))));
+            Assert.True(Gui.WaitFor(() => File.Exists(Path.Combine(app, "LNPrerequisite.txt"))));
             Assert.Equal("support", File.ReadAllText(Path.Combine(notes, "lcppn.dll")));
             Assert.Equal("writer", File.ReadAllText(Path.Combine(notes, "PrinoVexLNWriter.dll")));
             KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(Path.Combine(app, "EMLToNSFConverter.exe")).AppSettings.Settings;
@@ -88,7 +81,7 @@ namespace EMLToNSFConverter.Tests
             File.WriteAllText(Path.Combine(app, "LNPrerequisite.txt"), "");
             string log = Path.Combine(app, "EMLToNSFConverter.log");
             Start(app, "EMLToNSFConverter.exe");
-            Assert.True(WaitFor(() => MainWindowsStarted(log) == 1));
+            Assert.True(Gui.WaitFor(() => MainWindowsStarted(log) == 1));
             Process second = Start(app, "EMLToNSFConverter.exe");
             Thread.Sleep(5000);
             Assert.False(second.HasExited);
