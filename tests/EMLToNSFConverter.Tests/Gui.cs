@@ -130,6 +130,9 @@ namespace EMLToNSFConverter.Tests
         /// </summary>
         public static void Reset()
         {
+            // Once System.Web is loaded into a domain other than a program's first one, Mono reads
+            // no appSettings there; tests that convert HTML run in a domain of their own.
+            Assert.DoesNotContain(AppDomain.CurrentDomain.GetAssemblies(), assembly => assembly.GetName().Name == "System.Web");
             File.Delete(Marker);
             NotesProgramFolder(null);
             ComClass("Lotus.NotesSession", false);

@@ -32,11 +32,26 @@ namespace EMLToNSFConverter.Tests
             return new EmlReader().ReadMail(eml, "Inbox", true);
         }
 
+        private static void ReadHtmlOnly()
+        {
+            AppDomain.CurrentDomain.SetData("body", Read(Files.HtmlOnly((string)AppDomain.CurrentDomain.GetData("inbox"), "html.eml")).strBody);
+        }
+
         [Fact]
         public void AnHtmlOnlyBodyBecomesLinesOfTextWithoutScriptOrStyle()
         {
-            Mail mail = Read(Files.HtmlOnly(inbox, "html.eml"));
-            Assert.Equal(new[] { "First & one", "", "Second", "Third", "" }, mail.strBody.Split('\n').Select(line => line.TrimEnd('\r')));
+            // HtmlToText loads System.Web, which would empty the appSettings of this test domain.
+            AppDomain domain = AppDomain.CreateDomain("Html", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("inbox", inbox);
+                domain.DoCallBack(ReadHtmlOnly);
+                Assert.Equal(new[] { "First & one", "", "Second", "Third", "" }, ((string)domain.GetData("body")).Split('\n').Select(line => line.TrimEnd('\r')));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
         }
 
         [Fact]

@@ -36,38 +36,15 @@ namespace EMLToNSFConverter.Tests
             Assert.Equal(new[] { "InboxWork" }, database.Elements("folder").Select(element => (string)element.Attribute("name")));
         }
 
-        /// <summary>
-        /// Runs a body in a new domain of this test host: once System.Web has been loaded into a
-        /// test domain, Mono stops reading appSettings through ConfigurationSettings there.
-        /// </summary>
-        private static void InNewDomain(CrossAppDomainDelegate body, string folder)
+        [Fact]
+        public void ContactsBecomePersonOrGroupDocumentsAndOnesWithoutFolderAreSkipped()
         {
-            AppDomain domain = AppDomain.CreateDomain("NsfWriter", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.SetData("folder", folder);
-                domain.DoCallBack(body);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void WriteContacts()
-        {
-            string nsf = Path.Combine((string)AppDomain.CurrentDomain.GetData("folder"), "names.nsf");
+            string nsf = Path.Combine(folder, "names.nsf");
             NsfWriter writer = new NsfWriter();
             writer.writeContactsToNsf(new Contacts { strFolderPath = "\\Contacts%5CFriends%2FWork%25", strFirstName = "Ann", strLastName = "Lee", strEmailAddress1 = "ann@example.com", strCellPhoneNumber = "555" }, nsf, "0");
             writer.writeContactsToNsf(new Contacts { strFolderPath = "Lists", boolIsDist = true, strGroupName = "Team", strMemberList = "ann@example.com;bob@example.com" }, nsf, "1");
             writer.writeContactsToNsf(new Contacts { strFirstName = "Nobody" }, nsf, "2");
-        }
-
-        [Fact]
-        public void ContactsBecomePersonOrGroupDocumentsAndOnesWithoutFolderAreSkipped()
-        {
-            InNewDomain(WriteContacts, folder);
-            XElement database = Files.Nsf(Path.Combine(folder, "names.nsf"));
+            XElement database = Files.Nsf(nsf);
             Assert.Equal("Converted Names NSF", (string)database.Attribute("title"));
             Assert.Equal(2, database.Elements("document").Count());
             XElement person = Files.Document(database, "Form", "Person");
@@ -81,20 +58,14 @@ namespace EMLToNSFConverter.Tests
             Assert.Equal(new[] { "Lists" }, Files.Folders(group));
         }
 
-        private static void WriteJournal()
-        {
-            string folder = (string)AppDomain.CurrentDomain.GetData("folder");
-            Journal journal = new Journal { strFolderPath = "Journal%5C2026", strSubject = "Meeting", strBody = "We met.", strCatagories = "Work", dtStart = new DateTime(2026, 3, 4, 5, 6, 7) };
-            journal.obj_ArrayList.Add(Path.Combine(folder, "minutes.txt"));
-            new NsfWriter().writeJourToNsf(journal, Path.Combine(folder, "journal.nsf"), "0");
-        }
-
         [Fact]
         public void AJournalEntryKeepsItsItemsAndAttachment()
         {
             string note = Path.Combine(folder, "minutes.txt");
             File.WriteAllText(note, "agreed");
-            InNewDomain(WriteJournal, folder);
+            Journal journal = new Journal { strFolderPath = "Journal%5C2026", strSubject = "Meeting", strBody = "We met.", strCatagories = "Work", dtStart = new DateTime(2026, 3, 4, 5, 6, 7) };
+            journal.obj_ArrayList.Add(note);
+            new NsfWriter().writeJourToNsf(journal, Path.Combine(folder, "journal.nsf"), "0");
             XElement entry = Files.Nsf(Path.Combine(folder, "journal.nsf")).Elements("document").Single();
             Assert.Equal(new[] { "Meeting" }, Files.Values(entry, "Subject"));
             Assert.Equal("We met.", Files.Text(entry, "Body"));

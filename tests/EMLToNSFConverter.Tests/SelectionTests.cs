@@ -84,7 +84,7 @@ namespace EMLToNSFConverter.Tests
         {
             string inbox = Path.Combine(Gui.TempFolder(), "Inbox");
             Files.Plain(inbox, "plain.eml", "Plain");
-            Files.HtmlOnly(inbox, "html.eml");
+            Files.Plain(inbox, "second.eml", "Second");
             Files.WithAttachment(inbox, "report.eml", "report.txt", "quarterly numbers");
             string destination = Gui.TempFolder();
             string nsf = Path.Combine(destination, "Converted.nsf");
@@ -111,7 +111,6 @@ namespace EMLToNSFConverter.Tests
             Assert.Equal(new[] { "Memo" }, Files.Values(plain, "Form"));
             Assert.Equal(new[] { new DateTime(2026, 12, 1, 10, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss") }, Files.Values(plain, "DeliveredDate"));
             Assert.Equal("Hello Plain", Files.Text(plain, "Body").Trim());
-            Assert.Contains("First & one", Files.Text(Files.Document(database, "Subject", "Html"), "Body"));
             Assert.Equal("quarterly numbers", Files.Attachments(Files.Document(database, "Subject", "Report"))["report.txt"]);
         }
 
