@@ -121,7 +121,7 @@ namespace Domino
 
         public void EnableFolder(string folderName)
         {
-            if (!Root.Elements("folder").Any(folder => (string)folder.Attribute("name") == folderName))
+            if (!HasFolder(folderName))
             {
                 Root.Add(new XElement("folder", new XAttribute("name", folderName)));
                 Store();
@@ -144,6 +144,11 @@ namespace Domino
         {
             Root.Add(new XElement("access", new XAttribute("name", name), new XAttribute("level", level)));
             Store();
+        }
+
+        internal bool HasFolder(string folderName)
+        {
+            return Root.Elements("folder").Any(folder => (string)folder.Attribute("name") == folderName);
         }
 
         internal void Store()
@@ -214,7 +219,7 @@ namespace Domino
         {
             if (createOnFail)
                 database.EnableFolder(folderName);
-            else if (!database.Root.Elements("folder").Any(folder => (string)folder.Attribute("name") == folderName))
+            else if (!database.HasFolder(folderName))
                 throw new InvalidOperationException("Folder " + folderName + " does not exist");
             Element.Add(new XElement("infolder", folderName));
             database.Store();
