@@ -31,12 +31,13 @@ namespace EMLToNSFConverter.Tests
         {
             string copy = Gui.TempFolder();
             string output = Path.Combine(Gui.Root, project, "bin", "Debug", "net48");
-            // What a run left beside the program (its log, its first-run marker) stays behind.
+            // What a run left beside the program (its log, its first-run marker) stays behind, and
+            // its config starts again from the project's App.config, whatever a run saved there.
             foreach (string file in Directory.GetFiles(output, "*", SearchOption.AllDirectories).Where(file => !file.EndsWith(".log") && !file.EndsWith("LNPrerequisite.txt")))
             {
                 string target = Path.Combine(copy, file.Substring(output.Length + 1));
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
+                File.Copy(file.EndsWith(".exe.config") ? Path.Combine(Gui.Root, project, "App.config") : file, target);
             }
             return copy;
         }
