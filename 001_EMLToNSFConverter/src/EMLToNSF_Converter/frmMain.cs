@@ -171,8 +171,9 @@ namespace EMLToNSF_Converter
                 spash.Show();
                 spash.Opacity = 1.0;
                 spash.Update();
+                Application.DoEvents();
                 // The UI thread sleeps for a fixed 3000 ms, so the splash is painted once by
-                // Update and then receives no further messages until it closes.
+                // DoEvents and then receives no further messages until it closes.
                 Thread.Sleep(3000);
                 spash.Close();
                 this.CheckPrerequisites(true);
