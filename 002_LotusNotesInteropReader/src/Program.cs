@@ -49,7 +49,9 @@ namespace LotusNotesInteropReader
                 }
                                 
             }
-            catch (Exception){
+            catch (Exception ex){
+                Console.Error.WriteLine(ex.Message);
+                Environment.ExitCode = 1;
             }
         }
 
@@ -76,6 +78,7 @@ namespace LotusNotesInteropReader
                     registryValue = regKey.GetValue(name).ToString();
                     break;
                 }
+                regKey.Close();
             }
             catch (Exception)
             {
