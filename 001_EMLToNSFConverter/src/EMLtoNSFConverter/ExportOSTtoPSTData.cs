@@ -82,6 +82,7 @@ namespace EMLtoNSFConverter
             string emailFrom;
             string emailCC;
             string emailBCC;
+            int failedCount = 0;
             try
             {
                 emailTo = "";
@@ -166,12 +167,19 @@ namespace EMLtoNSFConverter
                         }
                     }
                 }
+                if (oDbTemplate == null)
+                {
+                    this.button2Export.Invoke(new System.Windows.Forms.MethodInvoker(() => button2Export.Enabled = true));
+                    return;
+                }
                 nsfFilePath = getDestinationPath(folderName, false);
                 oDb = oDbTemplate.CreateFromTemplate("", nsfFilePath, true, 0);
                 oDb.Title = AesUtil.ai("510");
                 oDb.GrantAccess(AesUtil.ai("538"), ACLLEVEL.ACLLEVEL_READER);
                 foreach (clsFolderList fol in this.FolderList)
                 {
+                    if (isKillThread == 1)
+                        return;
                     if (fol.TreeNode.Checked)
                     {
                         string rootPath = this.FolderList[0].TreeNode.FullPath;
@@ -200,6 +208,8 @@ namespace EMLtoNSFConverter
                                     FileInfo[] files = directoryInfo.GetFiles();
                                     foreach (FileInfo messageFileInfo in files)
                                     {
+                                        if (isKillThread == 1)
+                                            return;
                                         string extension = messageFileInfo.Extension;
                                         if (extension == AesUtil.ai("610"))
                                         {
@@ -226,6 +236,7 @@ namespace EMLtoNSFConverter
                                                         if (message.BodyHtml != null)
                                                         {
                                                             bodyContent = message.BodyHtml;
+                                                            bodyFormat = AesUtil.ai("798");
                                                         }
                                                         else if (message.BodyText != null)
                                                         {
@@ -250,6 +261,7 @@ namespace EMLtoNSFConverter
                                                                     {
                                                                         byte[] data = mimeEntity.Data;
                                                                         bodyContent = ByteArrayAsStringDecoded(data);
+                                                                        break;
                                                                     }
                                                                 }
                                                             }
@@ -269,7 +281,7 @@ namespace EMLtoNSFConverter
                                                             AddressList from = entities[k].From;
                                                             for (int l = 0; l < from.Count; l++)
                                                             {
-                                                                if (from[index] != null)
+                                                                if (from[l] != null)
                                                                 {
                                                                     try
                                                                     {
@@ -350,7 +362,7 @@ namespace EMLtoNSFConverter
                                                             AddressList to = entities[k].To;
                                                             for (int l = 0; l < to.Count; l++)
                                                             {
-                                                                if (to[index] != null)
+                                                                if (to[l] != null)
                                                                 {
                                                                     try
                                                                     {
@@ -414,15 +426,16 @@ namespace EMLtoNSFConverter
                                                         string fullFileName = tempPath + fileName;
                                                         try
                                                         {
-                                                            ByteArrayToFile(fullFileName, message.Attachments[m].Data);
+                                                            if (!ByteArrayToFile(fullFileName, message.Attachments[m].Data))
+                                                                throw new IOException(fullFileName);
                                                             itemBody.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", fullFileName, AesUtil.ai("884"));
                                                         }
                                                         catch
                                                         {
                                                             try
                                                             {
-                                                                ByteArrayToFile(fullFileName, message.Attachments[m].DataEncoded);
-                                                                itemBody.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", fullFileName, AesUtil.ai("884"));
+                                                                if (ByteArrayToFile(fullFileName, message.Attachments[m].DataEncoded))
+                                                                    itemBody.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", fullFileName, AesUtil.ai("884"));
                                                             }
                                                             catch
                                                             {
@@ -443,19 +456,25 @@ namespace EMLtoNSFConverter
                                                     this.label3.Text = AesUtil.ai("914") + counti + AesUtil.ai("948") + messageFileInfo.Name + AesUtil.ai("602");
                                                 }
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
+                                                failedCount++;
+                                                ErrorLogger.ErrorLogger.LogException("ExportOSTtoPSTData", "LoadData " + messageFileInfo.FullName, ex);
                                             }
                                         }
                                     }
                                 }
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            failedCount++;
+                            ErrorLogger.ErrorLogger.LogException("ExportOSTtoPSTData", "LoadData " + fol.TreeNode.FullPath, ex);
                         }
                     }
                 }
+                if (failedCount > 0)
+                    throw new Exception(failedCount + " message(s) or folder(s) could not be exported; see the log.");
 
                 if (this.button2Export.InvokeRequired)
                     this.button2Export.Invoke(new System.Windows.Forms.MethodInvoker(exportPSTDone));
@@ -531,9 +550,10 @@ namespace EMLtoNSFConverter
         {
             try
             {
-                FileStream fileStream = new FileStream(_FileName, FileMode.Create, FileAccess.Write);
-                fileStream.Write(_ByteArray, 0, _ByteArray.Length);
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(_FileName, FileMode.Create, FileAccess.Write))
+                {
+                    fileStream.Write(_ByteArray, 0, _ByteArray.Length);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -551,7 +571,7 @@ namespace EMLtoNSFConverter
                 Mime email = new Mime();
                 MimeEntity entity = email.MainEntity;
                 entity.To = new AddressList();
-                emailTo.Trim();
+                emailTo = emailTo.Trim();
                 if (emailTo != "")
                 {
                     try
@@ -599,7 +619,7 @@ namespace EMLtoNSFConverter
                     try
                     {
                         entity.From = new AddressList();
-                        emailFrom.Trim();
+                        emailFrom = emailFrom.Trim();
                         string[] emailList = Regex.Split(emailFrom, AesUtil.ai("638"));
                         foreach (string anemailsp in emailList)
                         {
@@ -643,7 +663,7 @@ namespace EMLtoNSFConverter
                     try
                     {
                         entity.Cc = new AddressList();
-                        emailCC.Trim();
+                        emailCC = emailCC.Trim();
                         string[] emailList = Regex.Split(emailCC, AesUtil.ai("638"));
                         foreach (string anemailsp in emailList)
                         {
@@ -687,7 +707,7 @@ namespace EMLtoNSFConverter
                     try
                     {
                         entity.Bcc = new AddressList();
-                        emailBCC.Trim();
+                        emailBCC = emailBCC.Trim();
                         string[] emailList = Regex.Split(emailBCC, AesUtil.ai("638"));
                         foreach (string anemailsp in emailList)
                         {
@@ -802,14 +822,14 @@ namespace EMLtoNSFConverter
             string text = "";
             char character;
             reader = new StreamReader(fileName, Encoding.UTF8, true);
-            do
+            while (!reader.EndOfStream)
             {
                 character = (char)reader.Read();
                 if (Convert.ToInt32(character) != 0)
                 {
                     text += character;
                 }
-            } while (!reader.EndOfStream);
+            }
             reader.Close();
             reader.Dispose();
             return text;
@@ -950,7 +970,7 @@ namespace EMLtoNSFConverter
                 this.isKillThread = 1;
                 try
                 {
-                    if (exportThread.ThreadState.ToString() == ThreadState.Running.ToString() && exportThread != null)
+                    if (exportThread != null && exportThread.ThreadState.ToString() == ThreadState.Running.ToString())
                     {
                         exportThread.Suspend();
                         this.exportThreadStart = null;
@@ -965,9 +985,10 @@ namespace EMLtoNSFConverter
 
         private void ExportOSTtoPSTData_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
+            this.isKillThread = 1;
             try
             {
-                if (exportThread.ThreadState.ToString() == ThreadState.Running.ToString() && exportThread != null)
+                if (exportThread != null && exportThread.ThreadState.ToString() == ThreadState.Running.ToString())
                 {
                     exportThread.Suspend();
                     exportThreadStart = null;
