@@ -28,7 +28,7 @@ namespace CHILKATMAILLib2
         string GetBcc(int index);
         int SaveAllAttachments(string directory);
         string GetRelatedFilename(int index);
-        int SaveRelatedItem(int index, string directory);
+        int SaveRelatedItem(int index, string path);
         int HasHtmlBody();
         string GetPlainTextBody();
         string GetHtmlBody();
@@ -48,10 +48,18 @@ namespace CHILKATMAILLib2
         public string Body { get { return message.TextBody ?? message.HtmlBody ?? ""; } }
         public int NumRelatedItems { get { return RelatedItems().Count; } }
 
+        /// <summary>Gives 1 once the file is read, 0 when it cannot be.</summary>
         public int LoadEml(string path)
         {
-            message = MimeMessage.Load(path);
-            return 1;
+            try
+            {
+                message = MimeMessage.Load(path);
+                return 1;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
         }
 
         public string GetTo(int index) { return message.To.Mailboxes.ElementAt(index).ToString(); }
@@ -70,9 +78,9 @@ namespace CHILKATMAILLib2
             return NameOf(RelatedItems()[index]);
         }
 
-        public int SaveRelatedItem(int index, string directory)
+        public int SaveRelatedItem(int index, string path)
         {
-            Save(RelatedItems()[index], directory);
+            Save(RelatedItems()[index], path);
             return 1;
         }
 
@@ -92,9 +100,10 @@ namespace CHILKATMAILLib2
             return Path.GetFileName(part.FileName ?? part.ContentId ?? "attachment");
         }
 
-        private static void Save(MimePart part, string directory)
+        /// <summary>Saves into a folder under the part's own name, or to a file path.</summary>
+        private static void Save(MimePart part, string path)
         {
-            using (FileStream file = File.Create(Path.Combine(directory, NameOf(part))))
+            using (FileStream file = File.Create(Directory.Exists(path) ? Path.Combine(path, NameOf(part)) : path))
                 part.Content.DecodeTo(file);
         }
     }

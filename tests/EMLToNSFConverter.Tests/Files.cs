@@ -29,7 +29,7 @@ namespace EMLToNSFConverter.Tests
         public static string HtmlOnly(string folder, string name)
         {
             return Eml(folder, name, "To: bob@example.com\r\nSubject: Html\r\nContent-Type: text/html\r\n",
-                "<html><head><title>t</title><style>p {color: red}</style></head><body><p>First &amp; one</p><script>var x = 1;</script><div>Second<br>Third</div></body></html>\r\n");
+                "<html><head><title>t</title><style>p {color: red}</style></head><body><p>First &amp; one</p><script>document.write(\"<b>x</b>\");</script><div>Second<br>Third</div></body></html>\r\n");
         }
 
         public static string WithAttachment(string folder, string name, string fileName, string content)

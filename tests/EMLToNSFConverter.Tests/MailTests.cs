@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Entity;
 using MailReader;
@@ -63,6 +64,27 @@ namespace EMLToNSFConverter.Tests
             new NsfWriter().writeMailToNsf(mail, nsf, "0", "Mail");
             Assert.Equal("quarterly numbers", Files.Attachments(Files.Nsf(nsf).Elements("document").Single())["report.txt"]);
             Assert.False(File.Exists(saved));
+        }
+
+        [Fact]
+        public void AnInlineItemKeepsAFileOfTheSameNameInTempAndAMissingEmlGivesNoMail()
+        {
+            string temp = Path.Combine(Application.StartupPath, "Temp");
+            Directory.CreateDirectory(temp);
+            File.WriteAllText(Path.Combine(temp, "logo.png"), "old");
+            try
+            {
+                Read(Files.Eml(inbox, "logo.eml", "To: bob@example.com\r\nSubject: Logo\r\nContent-Type: multipart/related; boundary=\"b1\"\r\n",
+                    "--b1\r\nContent-Type: text/plain\r\n\r\nSee the logo.\r\n--b1\r\nContent-Type: image/png\r\nContent-Disposition: inline; filename=\"logo.png\"\r\n\r\nnew\r\n--b1--\r\n"));
+                Assert.Equal("old", File.ReadAllText(Path.Combine(temp, "logo.png")));
+                Assert.Equal("new", File.ReadAllText(Path.Combine(temp, "logo(1).png")));
+            }
+            finally
+            {
+                foreach (string file in Directory.GetFiles(temp))
+                    File.Delete(file);
+            }
+            Assert.Null(Read(Path.Combine(inbox, "missing.eml")));
         }
 
         [Fact]

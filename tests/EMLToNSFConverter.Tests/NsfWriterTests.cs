@@ -37,6 +37,31 @@ namespace EMLToNSFConverter.Tests
         }
 
         [Fact]
+        public void ADestinationThatCannotBeCreatedLeavesEachTemplateUntouched()
+        {
+            string missing = Path.Combine(folder, "missing");
+            Untouched("mail.ntf", () => new NsfWriter().writeMailToNsf(new Mail { strFolderName = "Inbox", strSubject = "Lost" }, Path.Combine(missing, "Mail.nsf"), "0", "Mail"));
+            Untouched("pernames.ntf", () => new NsfWriter().writeContactsToNsf(new Contacts { strFolderPath = "Contacts", strFirstName = "Ann" }, Path.Combine(missing, "names.nsf"), "0"));
+            Untouched("journal.ntf", () => new NsfWriter().writeJourToNsf(new Journal { strFolderPath = "Journal", strSubject = "Lost" }, Path.Combine(missing, "journal.nsf"), "0"));
+        }
+
+        /// <summary>Runs the write, checks that the stand-in's template kept its content, and restores it.</summary>
+        private static void Untouched(string template, Action write)
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, template);
+            string before = File.ReadAllText(path);
+            try
+            {
+                write();
+                Assert.Equal(before, File.ReadAllText(path));
+            }
+            finally
+            {
+                File.WriteAllText(path, before);
+            }
+        }
+
+        [Fact]
         public void ContactsBecomePersonOrGroupDocumentsAndOnesWithoutFolderAreSkipped()
         {
             string nsf = Path.Combine(folder, "names.nsf");

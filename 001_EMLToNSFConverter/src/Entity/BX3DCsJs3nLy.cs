@@ -99,11 +99,10 @@ namespace Entity
         public string strDemoTaskCount = "";
         public string strReqAttendies = "";
         /// <summary>
-        /// DateTime.Now is read separately for each field as the instance is built, so an unset
-        /// start and end hold construction time and may differ by a tick.
+        /// An unset start or end holds DateTime.MinValue, which marks the date as missing.
         /// </summary>
-        public DateTime dtStartDate = DateTime.Now;
-        public DateTime dtEndDate = DateTime.Now;
+        public DateTime dtStartDate = DateTime.MinValue;
+        public DateTime dtEndDate = DateTime.MinValue;
         public int iImportance = 0;
         public int iSensitivity = 0;
         /// <summary>

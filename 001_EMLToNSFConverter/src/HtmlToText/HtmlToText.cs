@@ -326,7 +326,8 @@ namespace HtmlToText
 
         /// <summary>
         /// Consumes source until a tag named "/" plus tag has been read or the source ends; text
-        /// passed over never reaches the builder.
+        /// passed over never reaches the builder. A nested element is skipped up to its own
+        /// closing tag first.
         /// </summary>
         protected void SkipToClosingTag(string tag)
         {
@@ -336,13 +337,14 @@ namespace HtmlToText
                 if (CurrentChar() == '<')
                 {
                     bool selfClosing;
-                    if (ReadTagName(out selfClosing) == endTag)
+                    string nested = ReadTagName(out selfClosing);
+                    if (nested == endTag)
                     {
                         break;
                     }
-                    if (!selfClosing && !tag.StartsWith("/"))
+                    if (!selfClosing && !nested.StartsWith("/"))
                     {
-                        SkipToClosingTag(tag);
+                        SkipToClosingTag(nested);
                     }
                 }
                 else

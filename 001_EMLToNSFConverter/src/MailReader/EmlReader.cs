@@ -43,6 +43,7 @@ namespace MailReader
             }
             catch (Exception ex)
             {
+                ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "ParseEmlDate", ex);
             }
             return mailDate;
         }        
@@ -81,8 +82,12 @@ namespace MailReader
                 }
                 m = new CHILKATMAILLib2.ChilkatEmail2Class();
 
-                // Load eml file
-                m.LoadEml(strEmlfile);
+                // Load eml file; a file that cannot be loaded gives no mail
+                if (m.LoadEml(strEmlfile) != 1)
+                {
+                    ErrorLogger.ErrorLogger.LogInformation("eml not loaded-----" + strEmlfile);
+                    return null;
+                }
 
                 #region To,CC,BCC,FromAddress,LocalDate,Subject,RecievedByName,SentOn
                 int iTocnt = m.NumTo;
@@ -189,6 +194,7 @@ namespace MailReader
                     {
                         int intFileCounter = 1;
                         string orgfilepath = attachPath + "\\" + path;
+                        newDocpath = orgfilepath;
                         string strFileName = System.IO.Path.GetFileNameWithoutExtension(orgfilepath);
                         while (System.IO.File.Exists(newDocpath))
                         {

@@ -118,8 +118,7 @@ namespace PrinoVex.Migration
                 m_objLogFile.Error("Message: " + exx.Message);
                 m_objLogFile.Error("StackTrace : " + System.Environment.NewLine + exx.StackTrace);
             }
-            // Success means only that a database handle was obtained; a database left over from an
-            // earlier call also counts.
+            // Success means only that a database handle was obtained.
             if (m_objNSFFilePath != null)
                 return true;
             else
@@ -164,15 +163,13 @@ namespace PrinoVex.Migration
                 objBody.AppendText(p_objTask.strBody);
                 objTaskDoc = assigningPropertiesToMail(objTaskDoc, "Form", "Task");
 
-                // Compared with the current time rather than a sentinel value, so in practice this
-                // test almost always passes and any default date, including DateTime.MinValue,
-                // gets written.
-                if (p_objTask.dtStartDate != DateTime.Now)
+                // DateTime.MinValue marks a date as missing, so only set dates are written.
+                if (p_objTask.dtStartDate != DateTime.MinValue)
                 {
                     objTaskDoc.AppendItemValue("StartDate", p_objTask.dtStartDate);
                 }
 
-                if (p_objTask.dtEndDate != DateTime.Now)
+                if (p_objTask.dtEndDate != DateTime.MinValue)
                 {
                     objTaskDoc.AppendItemValue("DueDate", p_objTask.dtEndDate);
                 }
@@ -908,11 +905,11 @@ namespace PrinoVex.Migration
                 m_objLogFile.Error("Function:: NsfWriter->CreateNSF");
                 m_objLogFile.Error("Message: " + ex.Message);
                 m_objLogFile.Error("StackTrace : " + System.Environment.NewLine + ex.StackTrace);
-                
+                objDefMailFile_Domino = objNSFDestination_Domino;
             }
 
             // Returns the shared field, not the local copy. If the template lookup or the copy
-            // throws, this can still hold the handle from an earlier call.
+            // throws, it holds the copy or else null, so nothing is written into the template.
             return objDefMailFile_Domino;
         }
 
@@ -940,6 +937,7 @@ namespace PrinoVex.Migration
                         strLotusNotesLocation = key.GetValue(name).ToString();
                         break;
                     }
+                    key.Close();
         	}
             catch(Exception exx)
             {
@@ -1002,6 +1000,9 @@ namespace PrinoVex.Migration
             }
 		catch(Exception exx)
 		{
+            m_objLogFile.Error("Function:: NsfWriter->LoadLtsNtsSession");
+            m_objLogFile.Error("Message: " + exx.Message);
+            m_objLogFile.Error("StackTrace : " + System.Environment.NewLine + exx.StackTrace);
             // On failure this returns whatever session the field held from an earlier call, which
             // may be null.
             return objLotesNotesSession;
@@ -1140,6 +1141,7 @@ namespace PrinoVex.Migration
                 
                 m_objLogFile.Error("NsfWriter class -> createJournalNSF() : " + ex.Message);
                 m_objLogFile.Error("NsfWriter class -> createJournalNSF() : " + ex.StackTrace);
+                objDefMailFile_Domino = objNSFDestination_Domino;
             }
 
             return objDefMailFile_Domino;
@@ -1345,6 +1347,7 @@ namespace PrinoVex.Migration
             {
                 m_objLogFile.Error("NsfWriter class -> loadDominoAssembly() : " + exx.Message);
                 m_objLogFile.Error("NsfWriter class -> loadDominoAssembly() : " + exx.StackTrace);
+                objDefMailFile_Domino = objNSFDestination_Domino;
             }
 
             return objDefMailFile_Domino;
