@@ -6,6 +6,7 @@ using System;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -136,7 +137,7 @@ namespace EMLToNSF_Converter
                         // registration was attempted, even if registration itself returned false.
                         // A run with an empty path creates no marker and retries on the next
                         // start.
-                        fileInfo.Create();
+                        fileInfo.Create().Close();
                     }
                 }
             }
@@ -254,8 +255,8 @@ namespace EMLToNSF_Converter
 
         private void ShowProgressDetails()
         {
-            // A new progress control is created on every open. The earlier one is removed from the
-            // panel by Clear but is not disposed here.
+            // A new progress control is created on every open. Home disposes the earlier one when
+            // it takes it off the panel.
             SelectionUserControl detailsUserControl = new SelectionUserControl(this);
             homeButton.Enabled = true;
             openMenuItem.Enabled = false;
@@ -451,7 +452,9 @@ namespace EMLToNSF_Converter
                 openButton.Enabled = true;
                 homeButton.Enabled = false;
                 // The welcome control is re-added, not recreated, so the text and handlers set in
-                // ShowWelcome are kept.
+                // ShowWelcome are kept. The selection screen it replaces is disposed.
+                foreach (SelectionUserControl selection in MainPanel.Controls.OfType<SelectionUserControl>().ToList())
+                    selection.Dispose();
                 MainPanel.Controls.Clear();
                 MainPanel.Controls.Add(welcomeControl);
                 openMenuItem.Enabled = true;
@@ -617,12 +620,12 @@ namespace EMLToNSF_Converter
                 process.StartInfo.CreateNoWindow = true;
                 process.StartInfo.RedirectStandardOutput = true;
                 process.Start();
-                // This blocks the UI thread until regsvr32 exits. The exit code is not read, so
-                // true means only that the process started and ended, not that registration
-                // worked.
+                // This blocks the UI thread until regsvr32 exits. True means that it exited with
+                // code 0, that is, registration worked.
                 process.WaitForExit();
+                bool registered = process.ExitCode == 0;
                 process.Close();
-                return true;
+                return registered;
             }
             catch (System.Exception ex)
             {

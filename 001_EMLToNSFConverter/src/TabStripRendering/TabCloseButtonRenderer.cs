@@ -53,7 +53,8 @@ namespace TabStripRendering
       if (isHot)
       {
         Color buttonSelectedHighlight = renderer.ColorTable.ButtonSelectedHighlight;
-        c.FillRectangle(new SolidBrush(buttonSelectedHighlight), bounds);
+        using (SolidBrush brush = new SolidBrush(buttonSelectedHighlight))
+          c.FillRectangle(brush, bounds);
         // Rectangle is a struct, so shrinking this copy leaves the stored bounds unchanged.
         Rectangle borderRect = bounds;
         // DrawRectangle covers width plus one by height plus one pixels, so shrinking by one keeps
