@@ -4,7 +4,7 @@
  * through these instances. Every string starts as an empty string rather than null, every number
  * as zero and every attachment list as a fresh, empty ArrayList owned by its instance, so a reader
  * can compare, concatenate or append without null checks. Dates that are never set stay at
- * DateTime.MinValue in Calendar and Mail. Task and Journal instead take the clock time at
+ * DateTime.MinValue in Calendar, Task and Mail. Journal instead takes the clock time at
  * construction, so an unset date there looks like a real one.
  */
 using System;
