@@ -60,7 +60,7 @@ namespace EMLToNSFConverter.Tests
         [Fact]
         public void FirstStartTakesTheNotesFolderFromTheRegistryCopiesTheSupportFilesAndRegisters()
         {
-            string app = CopyOf("001_EMLToNSFConverter");
+            string app = CopyOf("EMLToNSFConverter");
             File.WriteAllText(Path.Combine(app, "lcppn.dll"), "support");
             File.WriteAllText(Path.Combine(app, "PrinoVexLNWriter.dll"), "writer");
             string notes = Gui.TempFolder();
@@ -78,7 +78,7 @@ namespace EMLToNSFConverter.Tests
         [Fact]
         public void ASecondCopyStopsAtItsAlertWithoutAMainWindow()
         {
-            string app = CopyOf("001_EMLToNSFConverter");
+            string app = CopyOf("EMLToNSFConverter");
             File.WriteAllText(Path.Combine(app, "LNPrerequisite.txt"), "");
             string log = Path.Combine(app, "EMLToNSFConverter.log");
             Start(app, "EMLToNSFConverter.exe");
@@ -97,7 +97,7 @@ namespace EMLToNSFConverter.Tests
         public void InteropReaderCopiesTheInteropOfTheRegisteredVersion(string registered, string version)
         {
             string app = Gui.TempFolder();
-            File.Copy(Path.Combine(Gui.Root, "002_LotusNotesInteropReader/bin/Debug/net48/LotusNotesInteropReader.exe"), Path.Combine(app, "LotusNotesInteropReader.exe"));
+            File.Copy(Path.Combine(Gui.Root, "LotusNotesInteropReader/bin/Debug/net48/LotusNotesInteropReader.exe"), Path.Combine(app, "LotusNotesInteropReader.exe"));
             foreach (string folder in new[] { "6.5", "6.53", "7.0", "Default" })
             {
                 Directory.CreateDirectory(Path.Combine(app, "Assembly", folder));
