@@ -63,8 +63,8 @@ namespace EMLToNSF_Converter
                 string environmentVariable;
                 // This marker file records that COM registration has already been done. While it
                 // exists, all Notes path detection and registration is skipped on later starts.
-                string str = System.Windows.Forms.Application.StartupPath + "\\LNPrerequisite.txt";
-                FileInfo fileInfo = new FileInfo(str);
+                string markerPath = System.Windows.Forms.Application.StartupPath + "\\LNPrerequisite.txt";
+                FileInfo fileInfo = new FileInfo(markerPath);
                 
                 ErrorLogger.ErrorLogger.ConfigureLogging();
                 // Machine details are logged in their own try block so that a failure here does
@@ -90,23 +90,22 @@ namespace EMLToNSF_Converter
                 }
                 catch (System.Exception ex)
                 {
-                    System.Exception exception = ex;
-                    ErrorLogger.ErrorLogger.LogInformation(exception.Message ?? "");
+                    ErrorLogger.ErrorLogger.LogInformation(ex.Message ?? "");
                 }
                 if (!fileInfo.Exists)
                 {
                     // IsFirstRun must exist in appSettings. A missing key makes ToUpper throw, and
                     // the outer catch then skips detection and registration for this start.
                     string upper = ConfigurationManager.AppSettings["IsFirstRun"].ToUpper();
-                    if (upper.ToUpper() == "TRUE".ToUpper())
+                    if (upper == "TRUE")
                     {
                         // The Notes installer folder is read from the current user's registry
                         // hive. When it is absent, the user is asked for the folder instead.
-                        object obj = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Lotus\\Notes\\Installer", "PROGDIR", null);
-                        if (obj != null)
+                        object programFolder = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Lotus\\Notes\\Installer", "PROGDIR", null);
+                        if (programFolder != null)
                         {
                             Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                            configuration.AppSettings.Settings["LotusNotesPath"].Value = obj.ToString();
+                            configuration.AppSettings.Settings["LotusNotesPath"].Value = programFolder.ToString();
                             configuration.AppSettings.Settings["IsFirstRun"].Value = "false";
                             // Only modified settings are written back, and IsFirstRun is set to
                             // false so neither the registry lookup nor the dialog repeats.
@@ -143,8 +142,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("frmMain::", "frmmain()", exception);
+                ErrorLogger.ErrorLogger.LogException("frmMain::", "frmmain()", ex);
             }
             // The splash and the prerequisite check run before InitializeComponent, so any
             // prerequisite alerts appear before the main form's controls exist.
@@ -181,8 +179,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("frmoutlookToMbox", "FormMain_load", exception);
+                ErrorLogger.ErrorLogger.LogException("frmoutlookToMbox", "FormMain_load", ex);
             }
         }
         private void CheckPrerequisites(bool onStartup)
@@ -201,8 +198,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "checkPrerequisite", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "checkPrerequisite", ex);
             }
         }
 
@@ -242,28 +238,27 @@ namespace EMLToNSF_Converter
                 welcomeControl.SendProductLinkEvent += new WelCome.SendEventHandler(this.WelcomeControl_SendProductLinkEvent);
                 welcomeControl.SendHelpLinkEvent += new WelCome.SendEventHandler(this.WelcomeControl_SendHelpLinkEvent);
                 MainPanel.Controls.Add(welcomeControl);
-                // Home is disabled while the welcome screen is showing. ShowProgressDetails and
+                // Home is disabled while the welcome screen is showing. ShowSelection and
                 // HomeButton_Click switch it back and forth.
                 homeButton.Enabled = false;
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_support_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_support_Click", ex);
             }
         }
 
-        private void ShowProgressDetails()
+        private void ShowSelection()
         {
-            // A new progress control is created on every open. Home disposes the earlier one when
+            // A new selection control is created on every open. Home disposes the earlier one when
             // it takes it off the panel.
-            SelectionUserControl detailsUserControl = new SelectionUserControl(this);
+            SelectionUserControl selectionUserControl = new SelectionUserControl(this);
             homeButton.Enabled = true;
             openMenuItem.Enabled = false;
             // Clearing the panel also detaches the welcome control. HomeButton_Click relies on its
             // field to put it back.
             MainPanel.Controls.Clear();
-            MainPanel.Controls.Add(detailsUserControl);
+            MainPanel.Controls.Add(selectionUserControl);
             openButton.Enabled = false;
         }
 
@@ -271,12 +266,11 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                ShowProgressDetails();
+                ShowSelection();
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain", "WelCome_SendProductLinkEvent", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain", "WelCome_SendProductLinkEvent", ex);
             }
         }
 
@@ -288,8 +282,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("ObjWelCome_SendHelpLinkEvent", "FrmMain_Load", exception);
+                ErrorLogger.ErrorLogger.LogException("ObjWelCome_SendHelpLinkEvent", "FrmMain_Load", ex);
             }
         }
 
@@ -299,12 +292,11 @@ namespace EMLToNSF_Converter
             {
                 // The help file is resolved relative to the current working directory, not to the
                 // startup folder.
-                Help.ShowHelp((Control)this, "Help.pdf");
+                Help.ShowHelp(this, "Help.pdf");
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("ObjWelCome_SendHelpLinkEvent", "showHelp", exception);
+                ErrorLogger.ErrorLogger.LogException("ObjWelCome_SendHelpLinkEvent", "showHelp", ex);
             }
         }
 
@@ -318,8 +310,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_support_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_support_Click", ex);
             }
         }
 
@@ -331,8 +322,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "supportToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "supportToolStripMenuItem_Click", ex);
             }
         }
 
@@ -344,8 +334,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "exitToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "exitToolStripMenuItem_Click", ex);
             }
         }
 
@@ -353,12 +342,11 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                ShowProgressDetails();
+                ShowSelection();
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "exitToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "exitToolStripMenuItem_Click", ex);
             }
         }
 
@@ -381,8 +369,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "buyOnlineToolStripMenuItem_Click", ex);
             }
         }
 
@@ -394,8 +381,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "buyOnlineToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "buyOnlineToolStripMenuItem_Click", ex);
             }
         }
 
@@ -404,12 +390,11 @@ namespace EMLToNSF_Converter
             try
             {
                 // Mono's ShowHelp does nothing when given a HelpNavigator, so the guide is opened plainly.
-                Help.ShowHelp((Control)this, "Help.pdf");
+                Help.ShowHelp(this, "Help.pdf");
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "contentsToolStripMenuItem_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "contentsToolStripMenuItem_Click", ex);
             }
         }
 
@@ -421,8 +406,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_buy_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_buy_Click", ex);
             }
         }
 
@@ -431,12 +415,11 @@ namespace EMLToNSF_Converter
             try
             {
                 // Mono's ShowHelp does nothing when given a HelpNavigator, so the guide is opened plainly.
-                Help.ShowHelp((Control)this, "Help.pdf");
+                Help.ShowHelp(this, "Help.pdf");
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_help_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("FrmMain::", "mnu_help_Click", ex);
             }
         }
 
@@ -461,8 +444,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("MainForm", "doSplash", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm", "doSplash", ex);
             }
         }
 
@@ -470,12 +452,11 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                ShowProgressDetails();
+                ShowSelection();
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("MainForm", " mnu_open_Click", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm", " mnu_open_Click", ex);
             }
         }
 
@@ -487,16 +468,13 @@ namespace EMLToNSF_Converter
         {
             try
             {
-                bool confirm;
                 // The close confirmation and the process kill happen only when the Outlook check
                 // returns true. Otherwise the form closes without asking.
-                confirm = Util.IsOutlookInstalled();
-                if (confirm)
+                if (Util.IsOutlookInstalled())
                 {
                     // The prompt text comes from the CANCEL_PREV app setting. Answering No cancels
                     // the close and leaves the form open.
-                    confirm = Util.ShowAlert(AppResources.AppStrings.VersionedTitle, ConfigurationManager.AppSettings["CANCEL_PREV"], Choice.YESNO) == DialogResult.No;
-                    if (confirm)
+                    if (Util.ShowAlert(AppResources.AppStrings.VersionedTitle, ConfigurationManager.AppSettings["CANCEL_PREV"], Choice.YESNO) == DialogResult.No)
                     {
                         e.Cancel = true;
                         return;
@@ -509,8 +487,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("MainForm", "doSplash", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm", "doSplash", ex);
             }
         }
 
@@ -528,7 +505,7 @@ namespace EMLToNSF_Converter
                 string upper = settings["IsFirstRun"].Value.ToUpper();
                 // Only on a first run is the user asked for the Notes folder. The dialog's Save
                 // stores the choice, and the path below is read from what is stored.
-                if (upper.ToUpper() == "TRUE".ToUpper())
+                if (upper == "TRUE")
                 {
                     LotusNotesPath lotusNotesPath = new LotusNotesPath();
                     lotusNotesPath.ShowDialog();
@@ -544,8 +521,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("frmMain::", "registerToolStripMenuItem_Click()", exception);
+                ErrorLogger.ErrorLogger.LogException("frmMain::", "registerToolStripMenuItem_Click()", ex);
             }
         }
 
@@ -554,48 +530,44 @@ namespace EMLToNSF_Converter
             try
             {
                 ErrorLogger.ErrorLogger.LogInformation("------------- Copying the DLL ------------------------- ");
-                string str1 = lotusNotesPath;
                 string startupPath = System.Windows.Forms.Application.StartupPath;
                 ErrorLogger.ErrorLogger.LogInformation("App Path1::" + startupPath);
-                ErrorLogger.ErrorLogger.LogInformation("Root Path1::" + str1.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("Root Path1::" + lotusNotesPath);
                 // Each support file is copied only if it ships beside the executable. Copies
                 // overwrite existing files, so running this again refreshes them.
                 if (System.IO.File.Exists(System.IO.Path.Combine(startupPath, "ChilkatRelDll.lib")))
-                    System.IO.File.Copy(System.IO.Path.Combine(startupPath, "ChilkatRelDll.lib"), System.IO.Path.Combine(str1.ToString(), "ChilkatRelDll.lib"), true);
-                ErrorLogger.ErrorLogger.LogInformation("App Path2::" + startupPath.ToString());
-                ErrorLogger.ErrorLogger.LogInformation("Root Path2::" + str1.ToString());
+                    System.IO.File.Copy(System.IO.Path.Combine(startupPath, "ChilkatRelDll.lib"), System.IO.Path.Combine(lotusNotesPath, "ChilkatRelDll.lib"), true);
+                ErrorLogger.ErrorLogger.LogInformation("App Path2::" + startupPath);
+                ErrorLogger.ErrorLogger.LogInformation("Root Path2::" + lotusNotesPath);
                 if (File.Exists(System.IO.Path.Combine(startupPath, "CkBaseRelDll.lib")))
-                    File.Copy(System.IO.Path.Combine(startupPath, "CkBaseRelDll.lib"), System.IO.Path.Combine(str1.ToString(), "CkBaseRelDll.lib"), true);
-                ErrorLogger.ErrorLogger.LogInformation("App Path2::" + startupPath.ToString());
-                ErrorLogger.ErrorLogger.LogInformation("Root Path2::" + str1.ToString());
+                    File.Copy(System.IO.Path.Combine(startupPath, "CkBaseRelDll.lib"), System.IO.Path.Combine(lotusNotesPath, "CkBaseRelDll.lib"), true);
+                ErrorLogger.ErrorLogger.LogInformation("App Path2::" + startupPath);
+                ErrorLogger.ErrorLogger.LogInformation("Root Path2::" + lotusNotesPath);
                 if (System.IO.File.Exists(System.IO.Path.Combine(startupPath, "lcppn.dll")))
-                    System.IO.File.Copy(System.IO.Path.Combine(startupPath, "lcppn.dll"), System.IO.Path.Combine(str1.ToString(), "lcppn.dll"), true);
+                    System.IO.File.Copy(System.IO.Path.Combine(startupPath, "lcppn.dll"), System.IO.Path.Combine(lotusNotesPath, "lcppn.dll"), true);
                 // A failed copy of the writer DLL is caught here on its own, so registration is
                 // still attempted against whatever copy is already in the Notes folder.
                 try
                 {
-                    if (System.IO.File.Exists(System.IO.Path.Combine(startupPath.ToString(), "PrinoVexLNWriter.dll")))
-                        System.IO.File.Copy(System.IO.Path.Combine(startupPath, "PrinoVexLNWriter.dll"), System.IO.Path.Combine(str1.ToString(), "PrinoVexLNWriter.dll"), true);
-                    ErrorLogger.ErrorLogger.LogInformation("App Path::" + startupPath.ToString());
-                    ErrorLogger.ErrorLogger.LogInformation("Root Path::" + str1.ToString());
+                    if (System.IO.File.Exists(System.IO.Path.Combine(startupPath, "PrinoVexLNWriter.dll")))
+                        System.IO.File.Copy(System.IO.Path.Combine(startupPath, "PrinoVexLNWriter.dll"), System.IO.Path.Combine(lotusNotesPath, "PrinoVexLNWriter.dll"), true);
+                    ErrorLogger.ErrorLogger.LogInformation("App Path::" + startupPath);
+                    ErrorLogger.ErrorLogger.LogInformation("Root Path::" + lotusNotesPath);
                 }
                 catch (System.Exception ex)
                 {
-                    System.Exception exception = ex;
-                    ErrorLogger.ErrorLogger.LogException("MainForm Class ::", " RegisterLNCOM() :: ", exception);
+                    ErrorLogger.ErrorLogger.LogException("MainForm Class ::", " RegisterLNCOM() :: ", ex);
                 }
-                ErrorLogger.ErrorLogger.LogInformation("LN Path::" + str1.ToString());
+                ErrorLogger.ErrorLogger.LogInformation("LN Path::" + lotusNotesPath);
                 // The writer is registered from the Notes folder, not from the application folder.
                 // The copy steps above must run first so the file exists there and is registered
                 // next to the Notes libraries.
-                bool lotusCom = this.RegisterComDll(System.IO.Path.Combine(str1.ToString(), "PrinoVexLNWriter.dll"));
-                if (lotusCom)
+                if (this.RegisterComDll(System.IO.Path.Combine(lotusNotesPath, "PrinoVexLNWriter.dll")))
                     return true;
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("MainForm Class ::", "RegisterLNCOM() :: ", exception);
+                ErrorLogger.ErrorLogger.LogException("MainForm Class ::", "RegisterLNCOM() :: ", ex);
                 return false;
             }
             return false;
@@ -608,14 +580,14 @@ namespace EMLToNSF_Converter
                 // A rooted dllPath is returned unchanged by Path.Combine, so the full path built
                 // by RegisterLotusCom is used as is. Only a relative name would resolve against
                 // the startup folder.
-                string str1 = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, dllPath);
-                ErrorLogger.ErrorLogger.LogInformation("Dll Name::" + dllPath.ToString());
+                string fullPath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, dllPath);
+                ErrorLogger.ErrorLogger.LogInformation("Dll Name::" + dllPath);
                 // regsvr32 runs with /s, so it shows no dialogs. The path is quoted so that
                 // install folders containing spaces reach it as one argument.
-                string str2 = "/s \"" + str1 + "\"";
+                string arguments = "/s \"" + fullPath + "\"";
                 Process process = new Process();
                 process.StartInfo.FileName = "regsvr32.exe";
-                process.StartInfo.Arguments = str2;
+                process.StartInfo.Arguments = arguments;
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.CreateNoWindow = true;
                 process.StartInfo.RedirectStandardOutput = true;
@@ -629,8 +601,7 @@ namespace EMLToNSF_Converter
             }
             catch (System.Exception ex)
             {
-                System.Exception exception = ex;
-                ErrorLogger.ErrorLogger.LogException("frmMain::", "RegisterCOMdll()", exception);
+                ErrorLogger.ErrorLogger.LogException("frmMain::", "RegisterCOMdll()", ex);
                 return false;
             }
         }
