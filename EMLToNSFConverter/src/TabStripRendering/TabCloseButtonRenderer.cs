@@ -19,21 +19,19 @@ namespace TabStripRendering
     /// Returns the flag that DrawCloseButton uses to turn the highlight on, so true means the
     /// highlight is drawn.
     /// </summary>
-    public bool IsHighlightSuppressed()
+    public bool IsHot()
     {
-      bool c = isHot;
-      return c;
+      return isHot;
     }
 
-    public void SetHighlightSuppressed(bool value)
+    public void SetHot(bool value)
     {
       isHot = value;
     }
 
     public Rectangle GetBounds()
     {
-      Rectangle c = bounds;
-      return c;
+      return bounds;
     }
 
     public void SetBounds(Rectangle value)
@@ -41,27 +39,27 @@ namespace TabStripRendering
       bounds = value;
     }
 
-    internal TabCloseButtonRenderer(ToolStripProfessionalRenderer c)
+    internal TabCloseButtonRenderer(ToolStripProfessionalRenderer renderer)
     {
       bounds = Rectangle.Empty;
       isHot = false;
-      renderer = c;
+      this.renderer = renderer;
     }
 
-    public void DrawCloseButton(Graphics c)
+    public void DrawCloseButton(Graphics graphics)
     {
       if (isHot)
       {
         Color buttonSelectedHighlight = renderer.ColorTable.ButtonSelectedHighlight;
         using (SolidBrush brush = new SolidBrush(buttonSelectedHighlight))
-          c.FillRectangle(brush, bounds);
+          graphics.FillRectangle(brush, bounds);
         // Rectangle is a struct, so shrinking this copy leaves the stored bounds unchanged.
         Rectangle borderRect = bounds;
         // DrawRectangle covers width plus one by height plus one pixels, so shrinking by one keeps
         // the border inside the filled area.
         borderRect.Width -= 1;
         borderRect.Height -= 1;
-        c.DrawRectangle(SystemPens.Highlight, borderRect);
+        graphics.DrawRectangle(SystemPens.Highlight, borderRect);
       }
       // Disposed in the finally block even if a DrawLine call throws.
       Pen pen = new Pen(Color.Black, 1.6f);
@@ -69,8 +67,8 @@ namespace TabStripRendering
       {
         // For bounds (0,0,16,16) this draws from (3,3) to (11,12), and the next line draws from
         // (11,3) to (3,12), forming the cross.
-        c.DrawLine(pen, bounds.Left + 3, bounds.Top + 3, bounds.Right - 5, bounds.Bottom - 4);
-        c.DrawLine(pen, bounds.Right - 5, bounds.Top + 3, bounds.Left + 3, bounds.Bottom - 4);
+        graphics.DrawLine(pen, bounds.Left + 3, bounds.Top + 3, bounds.Right - 5, bounds.Bottom - 4);
+        graphics.DrawLine(pen, bounds.Right - 5, bounds.Top + 3, bounds.Left + 3, bounds.Bottom - 4);
       }
       finally
       {
