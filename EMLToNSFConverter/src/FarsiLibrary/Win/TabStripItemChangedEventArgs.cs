@@ -24,8 +24,7 @@ namespace FarsiLibrary.Win
     {
       get
       {
-        FATabStripItemChangeTypes c = changeType;
-        return c;
+        return changeType;
       }
     }
 
@@ -36,8 +35,7 @@ namespace FarsiLibrary.Win
     {
       get
       {
-        FATabStripItem c = changedItem;
-        return c;
+        return changedItem;
       }
     }
 

@@ -28,8 +28,7 @@ namespace FarsiLibrary.Win
     {
       get
       {
-        bool c = isCancelled;
-        return c;
+        return isCancelled;
       }
       set
       {
@@ -44,8 +43,7 @@ namespace FarsiLibrary.Win
     {
       get
       {
-        FATabStripItem c = closingItem;
-        return c;
+        return closingItem;
       }
       set
       {
