@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections;
 using System.Windows.Forms;
 using Entity;
-using System.Runtime.CompilerServices;
 
 namespace MailReader
 {
@@ -11,14 +10,11 @@ namespace MailReader
     {
         string logFileName;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public EmlReader(string txtFileName)
         {
-            logFileName = null;
             logFileName = txtFileName.Substring(txtFileName.LastIndexOf("\\") + 1);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public EmlReader()
         {
             logFileName = null;
@@ -30,14 +26,12 @@ namespace MailReader
         /// </summary>
         /// <param name="path">strig value of path</param>
         /// <returns>String value of converted mail date</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public String ParseEmlDate(String path)
         {
             String mailDate = null;
             try
             {
-                CHILKATMAILLib2.ChilkatEmail2 mail = null;
-                mail = new CHILKATMAILLib2.ChilkatEmail2Class();
+                CHILKATMAILLib2.ChilkatEmail2 mail = new CHILKATMAILLib2.ChilkatEmail2Class();
                 mail.LoadEml(path);
                 mailDate = mail.LocalDate.ToString();
             }
@@ -55,10 +49,9 @@ namespace MailReader
         /// </summary>
         /// <param name="strEmlfile">the eml file path</param>
         /// <returns>Value object of mail which holds properties and attachments</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Mail ReadMail(String strEmlfile, string strMsgName, bool blnFolder)
         {
-            CHILKATMAILLib2.ChilkatEmail2 m = null;
+            CHILKATMAILLib2.ChilkatEmail2 email = null;
             string attachPath = null;
             ArrayList dirfiles = null;
 
@@ -68,7 +61,7 @@ namespace MailReader
             {
                 ErrorLogger.ErrorLogger.LogInformation("processing eml-----" + strEmlfile);
                 
-                attachPath = Application.StartupPath.ToString() + "\\Temp";
+                attachPath = Application.StartupPath + "\\Temp";
                 if (!Directory.Exists(attachPath))
                 {
                     try
@@ -80,22 +73,22 @@ namespace MailReader
                         ErrorLogger.ErrorLogger.LogException("MailPropertyFider", "Reademl", ex);
                     }
                 }
-                m = new CHILKATMAILLib2.ChilkatEmail2Class();
+                email = new CHILKATMAILLib2.ChilkatEmail2Class();
 
                 // Load eml file; a file that cannot be loaded gives no mail
-                if (m.LoadEml(strEmlfile) != 1)
+                if (email.LoadEml(strEmlfile) != 1)
                 {
                     ErrorLogger.ErrorLogger.LogInformation("eml not loaded-----" + strEmlfile);
                     return null;
                 }
 
                 #region To,CC,BCC,FromAddress,LocalDate,Subject,RecievedByName,SentOn
-                int iTocnt = m.NumTo;
+                int iTocnt = email.NumTo;
                 for (int i = 0; i < iTocnt; i++)
                 {
                     try
                     {
-                        objMail.strTo = objMail.strTo + m.GetTo(i) + ";";
+                        objMail.strTo = objMail.strTo + email.GetTo(i) + ";";
                     }
                     catch (Exception ex)
                     {
@@ -103,12 +96,12 @@ namespace MailReader
                     }
                 }
 
-                int iCCcnt = m.NumCC;
+                int iCCcnt = email.NumCC;
                 for (int i = 0; i < iCCcnt; i++)
                 {
                     try
                     {
-                        objMail.strCC = objMail.strCC + m.GetCC(i) + ";";
+                        objMail.strCC = objMail.strCC + email.GetCC(i) + ";";
                     }
                     catch (Exception ex)
                     {
@@ -116,12 +109,12 @@ namespace MailReader
                     }
                 }
 
-                int iBCCcnt = m.NumBcc;
+                int iBCCcnt = email.NumBcc;
                 for (int i = 0; i < iBCCcnt; i++)
                 {
                     try
                     {
-                        objMail.strBCC = objMail.strBCC + m.GetBcc(i) + ";";
+                        objMail.strBCC = objMail.strBCC + email.GetBcc(i) + ";";
                     }
                     catch (Exception ex)
                     {
@@ -132,7 +125,7 @@ namespace MailReader
                 //Get property FromAddress
                 try
                 {
-                    objMail.strFromAddress = m.fromName + "<" + m.FromAddress + ">";
+                    objMail.strFromAddress = email.fromName + "<" + email.FromAddress + ">";
                 }
                 catch (Exception ex)
                 {
@@ -141,7 +134,7 @@ namespace MailReader
                 //Get property LocalDate
                 try
                 {
-                    objMail.dtRecievedTime = m.LocalDate;
+                    objMail.dtRecievedTime = email.LocalDate;
                 }
                 catch (Exception ex)
                 {
@@ -151,7 +144,7 @@ namespace MailReader
                 try
                 {
                     //Get Property Subject
-                    objMail.strSubject = m.subject;
+                    objMail.strSubject = email.subject;
                     ErrorLogger.ErrorLogger.LogInformation("Subject" + objMail.strSubject);
                 }
                 catch (Exception ex)
@@ -162,7 +155,7 @@ namespace MailReader
                 try
                 {
                     //Get Property RecievedByName
-                    objMail.strRecievedByName = m.fromName;
+                    objMail.strRecievedByName = email.fromName;
                 }
                 catch (Exception ex)
                 {
@@ -172,7 +165,7 @@ namespace MailReader
                 try
                 {
                     //Get Property SentOn
-                    objMail.dtSentOn = m.LocalDate;
+                    objMail.dtSentOn = email.LocalDate;
                 }
                 catch (Exception ex)
                 {
@@ -181,13 +174,13 @@ namespace MailReader
                 #endregion
 
                 //Save Attachments
-                int p_SaveAttach = m.SaveAllAttachments(attachPath);
+                email.SaveAllAttachments(attachPath);
 
 
                 //Save Inline Attachments
-                for (int i = 0; i <= (m.NumRelatedItems - 1); i++)
+                for (int i = 0; i <= (email.NumRelatedItems - 1); i++)
                 {
-                    string path = m.GetRelatedFilename(i);
+                    string path = email.GetRelatedFilename(i);
                     string newString = null;
                     string newDocpath = attachPath;
                     if (System.IO.File.Exists(attachPath + "\\" + path))
@@ -212,7 +205,7 @@ namespace MailReader
                             }
                         }
                     }
-                    int iFlag = m.SaveRelatedItem(i, newDocpath);
+                    email.SaveRelatedItem(i, newDocpath);
                 }
 
                 //Save attachments as array
@@ -234,14 +227,14 @@ namespace MailReader
                 //Get Email body
                 try
                 {
-                    if (m.HasHtmlBody() == 1)
+                    if (email.HasHtmlBody() == 1)
                     {
-                        if (m.GetPlainTextBody() == null)
+                        if (email.GetPlainTextBody() == null)
                         {
                             try
                             {
-                                HtmlToText.HtmlToText c = new HtmlToText.HtmlToText();
-                                objMail.strBody = c.ExtractText(m.GetHtmlBody());
+                                HtmlToText.HtmlToText converter = new HtmlToText.HtmlToText();
+                                objMail.strBody = converter.ExtractText(email.GetHtmlBody());
                             }
                             catch (Exception ex)
                             {
@@ -250,12 +243,12 @@ namespace MailReader
                         }
                         else
                         {
-                            objMail.strBody = m.GetPlainTextBody();
+                            objMail.strBody = email.GetPlainTextBody();
                         }
                     }
                     else
                     {
-                        objMail.strBody = m.Body;
+                        objMail.strBody = email.Body;
                     }
                 }
                 catch (Exception ex)
