@@ -17,12 +17,12 @@ namespace LotusNotesInteropReader
             try
             {
                 String directoryName = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
-                String version = null;
-                String destDirPath = directoryName + @"\Interop.Domino.dll";
+                String sourcePath = null;
+                String destPath = directoryName + @"\Interop.Domino.dll";
 
                 // File.Copy here does not overwrite, so any existing copy must be removed first or
                 // the copy would throw. A missing file is not an error for File.Delete.
-                File.Delete(destDirPath);
+                File.Delete(destPath);
                 String registryValue = readRegistry();
 
 
@@ -30,21 +30,21 @@ namespace LotusNotesInteropReader
                 // copy is used whenever the client is absent or unlisted.
                 switch (registryValue) {
                     case "Lotus.NotesSession.6.5":
-                        version = directoryName + @"\Assembly\6.5\Interop.Domino.dll";
-                        File.Copy(version, destDirPath);
+                        sourcePath = directoryName + @"\Assembly\6.5\Interop.Domino.dll";
+                        File.Copy(sourcePath, destPath);
                         break;
                     case "Lotus.NotesSession.6.53":
-                        version = directoryName + @"\Assembly\6.53\Interop.Domino.dll";
-                        File.Copy(version, destDirPath);
+                        sourcePath = directoryName + @"\Assembly\6.53\Interop.Domino.dll";
+                        File.Copy(sourcePath, destPath);
                         break;
                     case "Lotus.NotesSession.7.0":
-                        version = directoryName + @"\Assembly\7.0\Interop.Domino.dll";
-                        File.Copy(version, destDirPath);
+                        sourcePath = directoryName + @"\Assembly\7.0\Interop.Domino.dll";
+                        File.Copy(sourcePath, destPath);
                         break;
                     
                     default:
-                        version = directoryName + @"\Assembly\Default\Interop.Domino.dll";
-                        File.Copy(version, destDirPath);
+                        sourcePath = directoryName + @"\Assembly\Default\Interop.Domino.dll";
+                        File.Copy(sourcePath, destPath);
                         break;
                 }
                                 
