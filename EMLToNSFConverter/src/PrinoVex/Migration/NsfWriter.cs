@@ -1,12 +1,8 @@
 using System;
 using System.IO;
 using System.Configuration;
-using System.Data;
 using System.Windows.Forms;
-using System.Xml.XPath;
 using log4net;
-using System.Security.Permissions;
-using PrinoVex.Migration;
 using Entity;
 using Microsoft.Win32;
 using System.Reflection;
@@ -19,12 +15,12 @@ namespace PrinoVex.Migration
         public ILog m_objLogFile = LogManager.GetLogger("NsfWriter class");
 
         //Variables
-        private string p_strLotusNotesVersion = "";
+        private string m_strLotusNotesVersion = "";
         /// <summary>
         /// m_strIndexString is shared state: each writer sets it before replaceCharacters reads it,
         /// so calls must not interleave.
         /// </summary>
-        private string p_DefaultMailTemplate = "",m_strFolderName="",m_strIndexString="";
+        private string m_strDefaultMailTemplate = "",m_strFolderName="",m_strIndexString="";
 
         //instance variables
         private Domino.NotesSession objLotesNotesSession = null;
@@ -32,7 +28,7 @@ namespace PrinoVex.Migration
         //default openned database handle
         private Domino.NotesDatabase objDefMailFile_Domino = null;
 
-        private Domino.NotesDatabase m_objNSFFilePath = null;        
+        private Domino.NotesDatabase m_objNSFDatabase = null;        
 
         bool bLoadAssembly = false;
         bool bLoadConstructors = false;
@@ -66,7 +62,7 @@ namespace PrinoVex.Migration
         {
             try
             {            
-                    m_objNSFFilePath.EnableFolder(a_strFolderName);
+                    m_objNSFDatabase.EnableFolder(a_strFolderName);
             }
             catch (Exception ex)
             {
@@ -110,7 +106,7 @@ namespace PrinoVex.Migration
             try
             {
                 Domino.NotesSession objLotesNotesSession_Domino = loadDominoAssembly(p_strDestinationPath);
-                m_objNSFFilePath = createNSF(p_strDestinationPath, objLotesNotesSession_Domino, P_strNSFFileName);
+                m_objNSFDatabase = createNSF(p_strDestinationPath, objLotesNotesSession_Domino, P_strNSFFileName);
             }
             catch (Exception exx)
             {
@@ -119,7 +115,7 @@ namespace PrinoVex.Migration
                 m_objLogFile.Error("StackTrace : " + System.Environment.NewLine + exx.StackTrace);
             }
             // Success means only that a database handle was obtained.
-            if (m_objNSFFilePath != null)
+            if (m_objNSFDatabase != null)
                 return true;
             else
                 return false;
@@ -389,9 +385,9 @@ namespace PrinoVex.Migration
 
                 if (p_objCalendar.strRepeatForUnit == "MP")
                 {
-                    int iResult10 = 0;
-                    int[] iaResult10 = getWeekDay(p_objCalendar.intDayOfWeekMask, out iResult10);
-                    string Day = CalculateWeeklyBDAy(iaResult10);
+                    int iDayCount = 0;
+                    int[] iaDays = getWeekDay(p_objCalendar.intDayOfWeekMask, out iDayCount);
+                    string Day = CalculateWeeklyBDAy(iaDays);
 
                     // If no weekday bit is set, no RepeatAdjust item is written for MP.
                     if (!string.IsNullOrEmpty(Day))
@@ -466,7 +462,7 @@ namespace PrinoVex.Migration
             {
                 m_objLogFile.Error("CalendarCreater class -> CalculateWeeklyBDAy() : " + ex.Message);
                 m_objLogFile.Error("CalendarCreater class -> CalculateWeeklyBDAy() : " + ex.StackTrace);
-                return null; ;
+                return null;
             }
         }
 
@@ -555,11 +551,11 @@ namespace PrinoVex.Migration
         {
             try
             {
-                int iResult10 = 0;
-                int[] iaResult10 = getWeekDay(p_intMask, out iResult10);
+                int iDayCount = 0;
+                int[] iaDays = getWeekDay(p_intMask, out iDayCount);
                 // The count from getWeekDay is used to size the array, which keeps it equal to the
                 // number of flags determineWeekDay will write.
-                determineWeekDay(iaResult10, ref objMailDoc, iResult10);
+                determineWeekDay(iaDays, ref objMailDoc, iDayCount);
             }
             catch (Exception ex)
             {
@@ -576,9 +572,7 @@ namespace PrinoVex.Migration
         private int[] getWeekDay(int p_iMask, out int iResultCount)
         {
             iResultCount = 0;
-            int[] iResultArray;
-            int[] iTempArray = new int[7];
-            iResultArray = iTempArray;
+            int[] iResultArray = new int[7];
             try
             {
                 if ((1 & p_iMask) == 1)
@@ -638,20 +632,20 @@ namespace PrinoVex.Migration
                 objMailDoc = assigningPropertiesToMail(objMailDoc, "Subject", p_objMail.strSubject);
                 if (!string.IsNullOrEmpty(p_objMail.strTo))
                 {
-                    string[] ToSendIDLmcd = p_objMail.strTo.Split(';');
-                    objMailDoc = assigningPropertiesToMail(objMailDoc, "SendTo", ToSendIDLmcd);
+                    string[] strSendTo = p_objMail.strTo.Split(';');
+                    objMailDoc = assigningPropertiesToMail(objMailDoc, "SendTo", strSendTo);
                 }
 
                 if (!string.IsNullOrEmpty(p_objMail.strBCC))
                 {
-                    string[] BCCSendIDLmcd = p_objMail.strBCC.Split(';');
-                    objMailDoc = assigningPropertiesToMail(objMailDoc, "BlindCopyTo", BCCSendIDLmcd);
+                    string[] strBlindCopyTo = p_objMail.strBCC.Split(';');
+                    objMailDoc = assigningPropertiesToMail(objMailDoc, "BlindCopyTo", strBlindCopyTo);
                 }
 
                 if (!string.IsNullOrEmpty(p_objMail.strCC))
                 {
-                    string[] CCSendIDLmcd = p_objMail.strCC.Split(';');
-                    objMailDoc = assigningPropertiesToMail(objMailDoc, "CopyTo", CCSendIDLmcd);
+                    string[] strCopyTo = p_objMail.strCC.Split(';');
+                    objMailDoc = assigningPropertiesToMail(objMailDoc, "CopyTo", strCopyTo);
                 }
 
                 Domino.NotesRichTextItem objBody = objMailDoc.CreateRichTextItem("Body");
@@ -753,7 +747,6 @@ namespace PrinoVex.Migration
                         }
                         catch (Exception ex)
                         {
-                            p_objMail.obj_arrAttachmentPath[p].ToString();
                             m_objLogFile.Error("Function:: Exception in processing the attachments of mail");
                             m_objLogFile.Error("Function:: NsfWriter->AssigningPropertiesToMailDoc");
                             m_objLogFile.Error("Message: " + ex.Message);
@@ -848,7 +841,7 @@ namespace PrinoVex.Migration
             {
                 // The version is looked up again on every call, and LoadLtsNtsSession uses it to
                 // pick which interop assembly to load.
-                p_strLotusNotesVersion = findLotusNotesVersion();
+                m_strLotusNotesVersion = findLotusNotesVersion();
                 LotusNotesSession = LoadLtsNtsSession();
 
                 if (!bLoadAssembly)
@@ -879,10 +872,10 @@ namespace PrinoVex.Migration
                     m_objLogFile.Debug("Start");
                     // The template name comes from the Notes client environment, so which template
                     // is copied depends on the local Notes setup.
-                    p_DefaultMailTemplate = objLotesNotesSession.GetEnvironmentString("DefaultMailTemplate", true);
-                    m_objLogFile.Debug("GetEnvironmentString =" + p_DefaultMailTemplate);
+                    m_strDefaultMailTemplate = objLotesNotesSession.GetEnvironmentString("DefaultMailTemplate", true);
+                    m_objLogFile.Debug("GetEnvironmentString =" + m_strDefaultMailTemplate);
                     m_objLogFile.Debug("LotesNotesSession =" + objLotesNotesSession);
-                    objDefMailFile_Domino = objLotesNotesSession.GetDatabase("", p_DefaultMailTemplate.Trim(), false);
+                    objDefMailFile_Domino = objLotesNotesSession.GetDatabase("", m_strDefaultMailTemplate.Trim(), false);
                     m_objLogFile.Debug("GetDatabase SUCCESS");
                     m_objLogFile.Debug("GetDatabase" + objDefMailFile_Domino);
                         // Copies the template into the new file; the returned database becomes the
@@ -957,7 +950,7 @@ namespace PrinoVex.Migration
             
                 // The version string picks the interop assembly folder under the application base
                 // directory. Any version not listed here, including null, uses the default folder.
-                switch(p_strLotusNotesVersion)
+                switch(m_strLotusNotesVersion)
 				{
                     case "Lotus.NotesSession.6.5":
                         assemblyToReadTypesFrom = Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory , @"Assembly\6.5\Interop.Domino.dll"));
@@ -1121,7 +1114,7 @@ namespace PrinoVex.Migration
                     // environment value read below, and it is opened through the class-level
                     // session field.
                     string strFileName = ConfigurationSettings.AppSettings["DefaultJournalFileName"].ToString();
-                    p_DefaultMailTemplate = objLotesNotesSession.GetEnvironmentString("JOURNAL", true);
+                    m_strDefaultMailTemplate = objLotesNotesSession.GetEnvironmentString("JOURNAL", true);
                     // Uses the session field set by LoadLtsNtsSession rather than the parameter;
                     // both come from the same load call.
                     objDefMailFile_Domino = this.objLotesNotesSession.GetDatabase("", strFileName, false);
@@ -1333,7 +1326,7 @@ namespace PrinoVex.Migration
                     // setting; a missing key makes ToString throw, which is caught and logged
                     // below.
                     string strFileName = ConfigurationSettings.AppSettings["DefaultContacFileName"].ToString();
-                    p_DefaultMailTemplate = objLotesNotesSession.GetEnvironmentString("NAMES", true);
+                    m_strDefaultMailTemplate = objLotesNotesSession.GetEnvironmentString("NAMES", true);
                     objDefMailFile_Domino = this.objLotesNotesSession.GetDatabase("", strFileName, false);
                     objNSFDestination_Domino = objDefMailFile_Domino.CreateCopy("", p_strDestinationPath, 13369344);
                     objNSFDestination_Domino.Title = "Converted Names NSF";
