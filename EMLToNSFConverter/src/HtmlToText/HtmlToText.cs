@@ -8,11 +8,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
-using System.Xml.XPath;
 
 namespace HtmlToText
 {
@@ -77,10 +75,8 @@ namespace HtmlToText
 
             public void AppendText(string value)
             {
-                char[] array = value.ToCharArray();
-                for (int i = 0; i < array.Length; i++)
+                foreach (char ch in value)
                 {
-                    char ch = array[i];
                     AppendChar(ch);
                 }
             }
@@ -192,8 +188,7 @@ namespace HtmlToText
         public string StripTags(string html)
         {
             Regex regex = new Regex("<[^>]+>", RegexOptions.IgnoreCase);
-            string result = regex.Replace(html, "");
-            return result;
+            return regex.Replace(html, "");
         }
 
         public string ExtractText(string html)
@@ -272,8 +267,7 @@ namespace HtmlToText
             }
             // Decoding happens after whitespace handling, so characters produced by entities such
             // as &nbsp; are neither collapsed nor trimmed.
-            string result = System.Web.HttpUtility.HtmlDecode(textBuilder.ToString());
-            return result;
+            return System.Web.HttpUtility.HtmlDecode(textBuilder.ToString());
         }
 
         /// <summary>
@@ -320,8 +314,7 @@ namespace HtmlToText
                 }
                 Advance();
             }
-            string result = tag;
-            return result;
+            return tag;
         }
 
         /// <summary>
@@ -363,8 +356,7 @@ namespace HtmlToText
         {
             // Past the end this returns '\0', which is not whitespace, so the whitespace-skipping
             // loops stop there.
-            char result = (position < source.Length) ? source[position] : '\0';
-            return result;
+            return (position < source.Length) ? source[position] : '\0';
         }
 
         protected void Advance()
@@ -405,11 +397,7 @@ namespace HtmlToText
             if (c == '"' || c == '\'')
             {
                 Advance();
-                char[] stops = new char[3];
-                stops[0] = c;
-                stops[1] = '\r';
-                stops[2] = '\n';
-                position = source.IndexOfAny(stops, position);
+                position = source.IndexOfAny(new char[] { c, '\r', '\n' }, position);
                 if (position < 0)
                 {
                     position = source.Length;
