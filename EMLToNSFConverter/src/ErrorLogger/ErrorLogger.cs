@@ -5,9 +5,6 @@
  * prefixed messages, and none of them lets a logging failure reach the caller.
  */
 using System;
-using System.IO.Ports;
-using System.Security.AccessControl;
-using System.Security.Principal;
 using log4net;
 
 namespace ErrorLogger
