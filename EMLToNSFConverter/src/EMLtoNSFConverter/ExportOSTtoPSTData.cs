@@ -195,12 +195,12 @@ namespace EMLtoNSFConverter
                                     this.label2.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                                     {
                                         this.progressBar1.Maximum = countfile;
-                                        this.label2.Text = AesUtil.ai("556") + fol.TreeNode.FullPath.ToString() + AesUtil.ai("602");
+                                        this.label2.Text = AesUtil.ai("556") + fol.TreeNode.FullPath + AesUtil.ai("602");
                                     }));
                                 else
                                 {
                                     this.progressBar1.Maximum = countfile;
-                                    this.label2.Text = AesUtil.ai("556") + fol.TreeNode.FullPath.ToString() + AesUtil.ai("602");
+                                    this.label2.Text = AesUtil.ai("556") + fol.TreeNode.FullPath + AesUtil.ai("602");
                                 }
                                 if (countfile > 0)
                                 {
@@ -420,7 +420,7 @@ namespace EMLtoNSFConverter
                                                     NotesRichTextItem itemBody = (NotesRichTextItem)oDoc.CreateRichTextItem(AesUtil.ai("884"));
                                                     if (message.Attachments[m].ContentDisposition_FileName != null)
                                                     {
-                                                        string fileName = message.Attachments[m].ContentDisposition_FileName.ToString();
+                                                        string fileName = message.Attachments[m].ContentDisposition_FileName;
                                                         fileName = fileName.Replace(AesUtil.ai("908"), "");
                                                         fileName = AttachmentFileName(fileName);
                                                         string fullFileName = tempPath + fileName;
@@ -511,9 +511,7 @@ namespace EMLtoNSFConverter
             string path = savePath + AesUtil.ai("1098") + DestinationStoreName + suffix + AesUtil.ai("1104");
             if (File.Exists(path))
             {
-                string stamp;
-                DateTime now = DateTime.Now;
-                stamp = now.ToString();
+                string stamp = DateTime.Now.ToString();
                 stamp = stamp.Replace(AesUtil.ai("1116"), "");
                 stamp = stamp.Replace(AesUtil.ai("1098"), "");
                 stamp = stamp.Replace(AesUtil.ai("1122"), "");
@@ -582,8 +580,7 @@ namespace EMLtoNSFConverter
                             if (anemailsp != "")
                             {
                                 string[] anemail = Regex.Split(anemailsp, AesUtil.ai("1210"));
-                                int address = 0;
-                                address = anemail.Length;
+                                int address = anemail.Length;
                                 if (address == 1)
                                 {
                                     entity.To.Add(new MailboxAddress(anemailsp));
@@ -626,8 +623,7 @@ namespace EMLtoNSFConverter
                             if (anemailsp != "")
                             {
                                 string[] anemail = Regex.Split(anemailsp, AesUtil.ai("1210"));
-                                int address = 0;
-                                address = anemail.Length;
+                                int address = anemail.Length;
                                 if (address == 1)
                                 {
                                     entity.From.Add(new MailboxAddress(anemailsp));
@@ -670,8 +666,7 @@ namespace EMLtoNSFConverter
                             if (anemailsp != "")
                             {
                                 string[] anemail = Regex.Split(anemailsp, AesUtil.ai("1210"));
-                                int address = 0;
-                                address = anemail.Length;
+                                int address = anemail.Length;
                                 if (address == 1)
                                 {
                                     entity.Cc.Add(new MailboxAddress(anemailsp));
@@ -714,8 +709,7 @@ namespace EMLtoNSFConverter
                             if (anemailsp != "")
                             {
                                 string[] anemail = Regex.Split(anemailsp, AesUtil.ai("1210"));
-                                int address = 0;
-                                address = anemail.Length;
+                                int address = anemail.Length;
                                 if (address == 1)
                                 {
                                     entity.Bcc.Add(new MailboxAddress(anemailsp));
@@ -906,7 +900,6 @@ namespace EMLtoNSFConverter
             }
             else
             {
-                value.GetType();
                 result = ((object[])value)[0].ToString();
             }
             return result;
@@ -950,9 +943,7 @@ namespace EMLtoNSFConverter
             string path = savePath + AesUtil.ai("1098") + DestinationStoreName + AesUtil.ai("2482");
             if (File.Exists(path))
             {
-                string str;
-                DateTime dateTime = DateTime.Now;
-                str = dateTime.ToString();
+                string str = DateTime.Now.ToString();
                 str = str.Replace(AesUtil.ai("1116"), "");
                 str = str.Replace(AesUtil.ai("1098"), "");
                 str = str.Replace(AesUtil.ai("2158"), "");
