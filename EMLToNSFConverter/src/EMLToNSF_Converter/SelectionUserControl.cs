@@ -97,12 +97,12 @@ namespace EMLToNSF_Converter
         public void addToListView(ArrayList p_emlList)
         {
             string emlfilename = null;
-            bool val = false;
+            bool isDuplicate = false;
             try
             {
                 for (int i = 0; i < p_emlList.Count; i++)
                 {
-                    val = false;
+                    isDuplicate = false;
                     emlfilename = p_emlList[i].ToString();
                     ListViewItem lstItemView = new ListViewItem(emlfilename);
                     // Only the first item into an empty list enables Remove, Remove All and
@@ -128,10 +128,10 @@ namespace EMLToNSF_Converter
                                 Util.ShowAlert(AppStrings.InformationCaption, AppStrings.ProductName, emlfilename + "  file is already added in the list.", Choice.OK, IconType.INFORMATION);
                                 // The loop does not break on a match, so the alert shows once for
                                 // every equal entry already in the list.
-                                val = true;
+                                isDuplicate = true;
                             }
                         }
-                        if (val == false)
+                        if (isDuplicate == false)
                         {
                             this.lstView_emlfiles.Items.Add(lstItemView);
                             lstView_emlfiles.Show();
@@ -169,9 +169,9 @@ namespace EMLToNSF_Converter
                 // Only the top folder is searched; subfolders are not scanned.
                 FileInfo[] FInfo = DInfo.GetFiles("*.eml");
 
-                for (int param = 0; param < FInfo.Length; param++)
+                for (int i = 0; i < FInfo.Length; i++)
                 {
-                    emlFiles.Add(FInfo[param].FullName);
+                    emlFiles.Add(FInfo[i].FullName);
                 }
                 if (emlFiles.Count != 0)
                 {
